@@ -1,0 +1,34 @@
+using BELTENIX;
+using NodeCanvas.Framework;
+using NodeCanvas.Variables;
+using ParadoxNotion.Design;
+using UnityEngine;
+
+namespace NodeCanvas.Actions
+{
+    [Name("Set Behaviour Tree Enabled")]
+    [Category("BELTENIX - AI")]
+    [AgentType(typeof(Entity))]
+    public class SetBehaviourTreeEnabled : ActionTask
+    {
+
+        public BBBool Enabled;
+
+        protected override string info
+        {
+            get
+            {
+                return "Set Behaviour Tree Enabled=' " + Enabled.ToString() + "'";
+            }
+        }
+        /// <summary>
+        /// The agent is cast to Enemy, although the declared agent type is Entity. The flag is
+        /// written and the action succeeds at once.
+        /// </summary>
+        protected override void OnExecute()
+        {
+            (agent as Enemy).IsBehaviourTreeEnabled = Enabled;
+            EndAction(true);
+        }
+    }
+}
