@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BELTENIX.Items
+{
+public class Item : MonoBehaviour
+{
+	public ItemData Data;
+}
+}

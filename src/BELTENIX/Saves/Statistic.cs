@@ -1,0 +1,7 @@
+namespace BELTENIX.Saves
+{
+public enum Statistic
+{
+	AdViewCount
+}
+}
