@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using BELTENIX.World;
+using NodeCanvas.BehaviourTrees;
+using UnityEngine;
+
+namespace BELTENIX.Quests
+{
+    /// <summary>
+    /// Gameplay's quest state. One quest runs at a time: StartQuest makes it active and runs its
+    /// behaviour tree until QuestRuntime.End.
+    /// </summary>
+    public class QuestController : MonoBehaviour
+    {
+        public static Quest ActiveQuest { get; internal set; }
+        public static QuestRuntime ActiveQuestRuntime { get; internal set; }
+
+        public event Action<object, QuestProgressEventArgs> OnProgress;
+
+        public ICollection<WorldNpc> EventNpcs { get; private set; }
+        public WorldNpc TurnInNpc
+        {
+            get { return turnInNpc; }
+            set
+            {
+                turnInNpc = value;
+                UpdateOverheadSymbols();
+            }
+        }
+
+        public string GoalOneLinerKey { get; set; }
+        public string ActiveStatusKey { get; private set; }
+        public string FailureStatusKey { get; private set; }
+
+        private WorldNpc turnInNpc;
+
+        private void Awake()
+        {
+            EventNpcs = new HashSet<WorldNpc>();
+        }
+
+        public static void StartQuest(Quest quest)
+        {
+            ActiveQuest = quest;
+            ActiveQuestRuntime = new QuestRuntime(quest);
+            Gameplay.Instance.Quests.GoalOneLinerKey = quest.GoalKey;
+            quest.GetComponent<BehaviourTree>().StartGraph();
+        }
+
+        /// <summary>
+        /// Shows the event symbol over the flagged NPCs and the turn-in symbol over TurnInNpc.
+        /// </summary>
+        public static void UpdateOverheadSymbols()
+        {
+            QuestController quests = Gameplay.Instance.Quests;
+            foreach (WorldNpc npc in FindObjectsOfType<WorldNpc>())
+            {
+                npc.EventSymbol.SetActive(quests.EventNpcs.Contains(npc));
+                npc.TurnInSymbol.SetActive(npc == quests.TurnInNpc);
+            }
+        }
+
+        public void ReportProgress(QuestEventType type, string key)
+        {
+            if (OnProgress != null)
+            {
+                OnProgress(this, new QuestProgressEventArgs(type, key));
+            }
+        }
+
+        public void SetActiveStatus(string key)
+        {
+            ActiveStatusKey = key;
+        }
+
+        public void SetFailureStatus(string key)
+        {
+            FailureStatusKey = key;
+        }
+    }
+}

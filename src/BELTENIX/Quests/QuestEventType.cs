@@ -1,0 +1,9 @@
+namespace BELTENIX.Quests
+{
+    public enum QuestEventType
+    {
+        Custom,
+        ItemCollected,
+        NpcInteracted
+    }
+}

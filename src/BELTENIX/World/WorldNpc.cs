@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+namespace BELTENIX.World
+{
+/// <summary>
+/// An NPC the hero talks to by walking into its trigger. The symbols are shown by
+/// QuestController.UpdateOverheadSymbols.
+/// </summary>
+public class WorldNpc : MonoBehaviour
+{
+	public GameObject EventSymbol;
+	public GameObject TurnInSymbol;
+
+	public event Action<Hero> HeroInteracted;
+
+	private void OnTriggerEnter2D(Collider2D other)
+	{
+		Hero hero = other.GetComponentInParent<Hero>();
+		if (hero != null && HeroInteracted != null)
+		{
+			HeroInteracted(hero);
+		}
+	}
+}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A full-screen wipe in front of the camera: a hole of WipeScale around WipeCenter, driven by
+/// the wipe animation.
+/// </summary>
+public class WipeMesh : MonoBehaviour
+{
+	public float WipeScale = 2f;
+	public Vector3 WipeCenter;
+}
