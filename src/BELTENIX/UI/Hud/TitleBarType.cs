@@ -1,0 +1,9 @@
+namespace BELTENIX.UI.Hud
+{
+	public enum TitleBarType
+	{
+		QuestStarted,
+		QuestCompleted,
+		QuestFailed
+	}
+}
