@@ -1,0 +1,63 @@
+#pragma warning disable 1591
+namespace BELTENIX
+{
+	using BELTENIX.Battles;
+	using BELTENIX.Steering;
+	using NodeCanvas.BehaviourTrees;
+
+	/// <summary>
+	/// An enemy, driven by the behaviour tree on it. Its steering slots are the SteeringAgent's;
+	/// its attack tokens come from the Battle it sits under, if any. Destroyed once its death has
+	/// played.
+	/// </summary>
+	public class Enemy : Entity
+	{
+		public enum SteeringSlots
+		{
+			Primary,
+			Secondary
+		}
+
+		public SteeringBehaviourHandle[] SteeringBehaviourSlots { get { return Steering.Slots; } }
+
+		public bool IsBehaviourTreeEnabled
+		{
+			get { return GetComponent<BehaviourTree>().enabled; }
+			set { GetComponent<BehaviourTree>().enabled = value; }
+		}
+
+		/// <summary>
+		/// Set on a pooled clone; it then plays its "Spawn" state.
+		/// </summary>
+		public bool Spawned { get; set; }
+
+		public Battle TokenHolder { get { return GetComponentInParent<Battle>(); } }
+
+		public void Taunt()
+		{
+			Audio.PostEvent("Enemy_Taunt", gameObject);
+		}
+
+		protected override void Awake()
+		{
+			base.Awake();
+			AddState(new EntityState { Key = "Spawn", Duration = 1f });
+		}
+
+		protected override void Update()
+		{
+			if (Spawned)
+			{
+				Spawned = false;
+				SetState("Spawn");
+			}
+			base.Update();
+		}
+
+		protected override void OnDeathFinished()
+		{
+			Destroy(gameObject);
+		}
+	}
+}
+#pragma warning restore 1591

@@ -1,0 +1,53 @@
+#pragma warning disable 1591
+namespace BELTENIX
+{
+	using System;
+
+	/// <summary>
+	/// A state of an Entity that ends after Duration seconds.
+	/// </summary>
+	[Serializable]
+	public class EntityState : IEntityState
+	{
+		public string Key;
+		public float Duration;
+
+		public event Action OnDone;
+		public event Action OnExited;
+
+		protected Entity Entity { get; private set; }
+
+		protected float Elapsed { get; private set; }
+
+		internal void Attach(Entity entity)
+		{
+			Entity = entity;
+		}
+
+		internal void Enter()
+		{
+			Elapsed = 0f;
+		}
+
+		/// <summary>
+		/// Advances the state; true on the frame its Duration runs out.
+		/// </summary>
+		internal virtual bool Tick(float deltaTime)
+		{
+			bool running = Elapsed < Duration;
+			Elapsed += deltaTime;
+			return running && Elapsed >= Duration;
+		}
+
+		internal void RaiseDone()
+		{
+			OnDone?.Invoke();
+		}
+
+		internal void RaiseExited()
+		{
+			OnExited?.Invoke();
+		}
+	}
+}
+#pragma warning restore 1591
