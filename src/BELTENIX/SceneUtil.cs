@@ -27,7 +27,7 @@ namespace BELTENIX
 			return false;
 		}
 
-		public static Vector3 PositionInSpace(Transform position, Transform targetSpace)
+		public static Vector3 PositionInSpace(this Transform position, Transform targetSpace)
 		{
 			return PositionInSpace(position.position, IsInOverlaySpace(position), targetSpace);
 		}

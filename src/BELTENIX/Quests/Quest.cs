@@ -1,7 +1,6 @@
 using BELTENIX;
 using BELTENIX.Items;
 using BELTENIX.Items.Pickups;
-using BELTENIX.Localization.UI;
 using BELTENIX.UI;
 using BELTENIX.Saves;
 using BELTENIX.World;

@@ -1,3 +1,4 @@
+using BELTENIX;
 using EPPZ.Geometry;
 using BELTENIX.Battles;
 using BELTENIX.Items.Drops;

@@ -4,8 +4,6 @@ using BELTENIX.UI;
 
 using BELTENIX;
 using UnityEngine.SceneManagement;
-using BELTENIX.Util;
-using BELTENIX.Interactables;
 using NodeCanvas.Variables;
 using UnityEngine;
 using DG.Tweening;

@@ -1,8 +1,6 @@
 using NodeCanvas.Framework;
 using NodeCanvas.Variables;
 using BELTENIX;
-using BELTENIX.Interactables;
-using BELTENIX.Tweening;
 
 #if NODE_CANVAS_INSTALLED
 namespace NodeCanvas.Actions

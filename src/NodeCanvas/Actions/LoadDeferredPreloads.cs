@@ -1,7 +1,6 @@
 using NodeCanvas.Framework;
 
 using BELTENIX;
-using BELTENIX.Sound;
 using DG.Tweening;
 
 #if NODE_CANVAS_INSTALLED

@@ -4,8 +4,6 @@ using BELTENIX.UI;
 
 using BELTENIX;
 using UnityEngine.SceneManagement;
-using BELTENIX.Util;
-using BELTENIX.Interactables;
 
 #if NODE_CANVAS_INSTALLED
 namespace NodeCanvas.Actions

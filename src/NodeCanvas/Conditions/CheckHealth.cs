@@ -1,3 +1,4 @@
+using BELTENIX;
 using NodeCanvas.Variables;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using BELTENIX.Driving;
-using BELTENIX.Driving.Props;
 using NodeCanvas.Variables;
 using UnityEngine;
 

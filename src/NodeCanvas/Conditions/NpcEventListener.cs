@@ -1,3 +1,4 @@
+using BELTENIX;
 using BELTENIX.World;
 using NodeCanvas.Framework;
 using ParadoxNotion.Design;
