@@ -72,7 +72,7 @@ namespace BELTENIX
 				return;
 			}
 			nextDollyDialogueTime = Time.time + DOLLY_DIALOGUE_INTERVAL;
-			Gameplay.Instance.Hud.Dialogue.ProcessDialogueInfo(new DialogueInfo { TextKey = "Hero_DollyMissing" });
+			Gameplay.Instance.Hud.Dialogue.ProcessDialogueInfo(new DialogueInfo { NameKey = EntityNameKey.Hero, TextKey = "Hero_DollyMissing" });
 		}
 	}
 }
