@@ -7,7 +7,7 @@ using System.Reflection;
 using Microsoft.CodeAnalysis.CSharp.Scripting;
 using Microsoft.CodeAnalysis.Scripting;
 
-internal static class Program
+public static class Program
 {
 	private static int Main(string[] args)
 	{
@@ -17,6 +17,22 @@ internal static class Program
 			return 2;
 		}
 		string path = Path.GetFullPath(args[0]);
+		try
+		{
+			CSharpScript.RunAsync(File.ReadAllText(path), Options(path)).GetAwaiter().GetResult();
+			return 0;
+		}
+		catch (CompilationErrorException e)
+		{
+			Console.Error.WriteLine(string.Join(Environment.NewLine, e.Diagnostics));
+			return 1;
+		}
+	}
+
+	/// <summary>The game and stand-in assemblies with every namespace they declare, System.Linq and
+	/// System.Collections.Generic (not System: its Object would clash with UnityEngine's).</summary>
+	public static ScriptOptions Options(string scriptPath)
+	{
 		Assembly[] assemblies = { typeof(UnityEngine.Engine).Assembly, Assembly.Load("Beltenix") };
 		string[] namespaces = assemblies
 			.SelectMany(a => a.GetTypes())
@@ -25,20 +41,10 @@ internal static class Program
 			.Concat(new[] { "System.Linq", "System.Collections.Generic" })
 			.Distinct()
 			.ToArray();
-		ScriptOptions options = ScriptOptions.Default
-			.WithFilePath(path)
+		return ScriptOptions.Default
+			.WithFilePath(scriptPath)
 			.WithReferences(assemblies)
 			.WithImports(namespaces)
-			.WithSourceResolver(ScriptSourceResolver.Default.WithBaseDirectory(Path.GetDirectoryName(path)));
-		try
-		{
-			CSharpScript.RunAsync(File.ReadAllText(path), options).GetAwaiter().GetResult();
-			return 0;
-		}
-		catch (CompilationErrorException e)
-		{
-			Console.Error.WriteLine(string.Join(Environment.NewLine, e.Diagnostics));
-			return 1;
-		}
+			.WithSourceResolver(ScriptSourceResolver.Default.WithBaseDirectory(Path.GetDirectoryName(scriptPath)));
 	}
 }
