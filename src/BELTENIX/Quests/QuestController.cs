@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 using BELTENIX.World;
-using NodeCanvas.BehaviourTrees;
 using UnityEngine;
 
 namespace BELTENIX.Quests
 {
     /// <summary>
-    /// Gameplay's quest state. One quest runs at a time: StartQuest makes it active and runs its
-    /// behaviour tree until QuestRuntime.End.
+    /// Gameplay's quest state. One quest runs at a time: StartQuest clones the quest prefab, whose
+    /// behaviour tree then runs until QuestRuntime.End.
     /// </summary>
     public class QuestController : MonoBehaviour
     {
@@ -39,12 +38,12 @@ namespace BELTENIX.Quests
             EventNpcs = new HashSet<WorldNpc>();
         }
 
-        public static void StartQuest(Quest quest)
+        public static void StartQuest(Quest questPrefab)
         {
-            ActiveQuest = quest;
-            ActiveQuestRuntime = new QuestRuntime(quest);
-            Gameplay.Instance.Quests.GoalOneLinerKey = quest.GoalKey;
-            quest.GetComponent<BehaviourTree>().StartGraph();
+            ActiveQuest = Instantiate(questPrefab);
+            ActiveQuest.gameObject.SetActive(true);
+            ActiveQuestRuntime = new QuestRuntime(ActiveQuest);
+            Gameplay.Instance.Quests.GoalOneLinerKey = questPrefab.GoalKey;
         }
 
         /// <summary>

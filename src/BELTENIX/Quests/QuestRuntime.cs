@@ -1,5 +1,6 @@
 using BELTENIX.Items;
 using NodeCanvas.BehaviourTrees;
+using UnityEngine;
 
 namespace BELTENIX.Quests
 {
@@ -22,12 +23,14 @@ namespace BELTENIX.Quests
         }
 
         /// <summary>
-        /// Stops the quest's tree. On success the promised rewards and the quest-keep items go to
-        /// the permanent inventory; the quest inventories are then dropped and no quest is active.
+        /// Stops the quest's tree and removes the quest. On success the promised rewards and the
+        /// quest-keep items go to the permanent inventory; the quest inventories are then dropped and
+        /// no quest is active.
         /// </summary>
         public void End(bool success)
         {
             Quest.GetComponent<BehaviourTree>().StopGraph();
+            Object.Destroy(Quest.gameObject);
 
             if (success)
             {
