@@ -58,7 +58,10 @@ namespace UnityEngine
 		public float alpha = 1f;
 	}
 
-	public class Renderer : Behaviour { }
+	public class Renderer : Behaviour
+	{
+		public int sortingOrder;
+	}
 
 	public sealed class SpriteRenderer : Renderer
 	{

@@ -10,6 +10,8 @@ namespace UnityEngine.SceneManagement
 		internal Scene(string name) { this.name = name; }
 
 		public string name { get; }
+
+		public bool isLoaded { get { return SceneManager.loaded.Contains(name); } }
 	}
 
 	public enum LoadSceneMode
@@ -26,6 +28,7 @@ namespace UnityEngine.SceneManagement
 		private static readonly List<(string name, LoadSceneMode mode, AsyncOperation operation)> pending = new List<(string, LoadSceneMode, AsyncOperation)>();
 		private static string activeScene = FirstScene;
 		private static string buildingScene;
+		internal static readonly HashSet<string> loaded = new HashSet<string> { FirstScene };
 
 		internal static string SceneForNewObjects { get { return buildingScene ?? activeScene; } }
 
@@ -33,6 +36,8 @@ namespace UnityEngine.SceneManagement
 		public static void RegisterScene(string name, Action build) { builders[name] = build; }
 
 		public static Scene GetActiveScene() { return new Scene(activeScene); }
+
+		public static Scene GetSceneByName(string name) { return new Scene(name); }
 
 		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 
@@ -46,6 +51,17 @@ namespace UnityEngine.SceneManagement
 			AsyncOperation operation = new AsyncOperation();
 			pending.Add((sceneName, mode, operation));
 			return operation;
+		}
+
+		/// <summary>The scene's objects are destroyed at the end of the frame.</summary>
+		public static AsyncOperation UnloadSceneAsync(string sceneName)
+		{
+			foreach (GameObject root in Engine.Roots())
+			{
+				if (root.sceneName == sceneName) Object.Destroy(root);
+			}
+			loaded.Remove(sceneName);
+			return new AsyncOperation { progress = 1f, isDone = true };
 		}
 
 		/// <summary>A single load first destroys everything outside DontDestroyOnLoad; the new objects wake after the build.</summary>
@@ -62,7 +78,9 @@ namespace UnityEngine.SceneManagement
 						if (root.sceneName != DontDestroyOnLoadScene) Engine.DestroyNow(root);
 					}
 					activeScene = name;
+					loaded.Clear();
 				}
+				loaded.Add(name);
 				buildingScene = name;
 				Engine.deferredWake = new List<Component>();
 				builders[name]();
@@ -84,6 +102,8 @@ namespace UnityEngine.SceneManagement
 			pending.Clear();
 			activeScene = FirstScene;
 			buildingScene = null;
+			loaded.Clear();
+			loaded.Add(FirstScene);
 		}
 	}
 }
