@@ -17,7 +17,7 @@ namespace BELTENIX
 		public int Damage = 1;
 
 		[SerializeField]
-		private DamageType damageType;
+		private DamageType damageType = DamageType.None;
 
 		public DamageType DamageType { get { return damageType; } }
 

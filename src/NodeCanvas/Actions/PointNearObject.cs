@@ -1,3 +1,4 @@
+using EPPZ.Geometry;
 using BELTENIX;
 using NodeCanvas.Framework;
 using NodeCanvas.Variables;
