@@ -47,6 +47,7 @@ SceneManager.RegisterScene("Gameplay", () =>
 	foreach (var go in new[] { hud.NewItemPanel.gameObject, hud.PauseButton.Notification, hud.Dialogue.gameObject, hud.TitleBar.gameObject, hud.GoArrow.gameObject }) go.SetActive(false);
 
 	var world = new GameObject("World", typeof(QuestController), typeof(Navigator));
+	PoolManager.Pools.Create("Enemies");
 
 	var gameplay = new GameObject("Gameplay").AddComponent<Gameplay>();
 	gameplay.GameMode = GameMode.HorizontalShooter;

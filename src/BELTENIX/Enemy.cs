@@ -54,6 +54,18 @@ namespace BELTENIX
 			base.Update();
 		}
 
+		/// <summary>
+		/// Stops its tree, which returns the attack tokens it holds.
+		/// </summary>
+		protected override void OnKilled()
+		{
+			BehaviourTree tree = GetComponent<BehaviourTree>();
+			if (tree != null && tree.root != null)
+			{
+				tree.StopGraph();
+			}
+		}
+
 		protected override void OnDeathFinished()
 		{
 			Destroy(gameObject);

@@ -114,6 +114,7 @@ namespace BELTENIX
 				transform.position += new Vector3(Mathf.Sign(transform.position.x - source.transform.position.x) * knockback, 0f);
 			}
 			Enter(dead);
+			OnKilled();
 		}
 
 		/// <summary>
@@ -159,6 +160,10 @@ namespace BELTENIX
 				}
 				state.RaiseDone();
 			}
+		}
+
+		protected virtual void OnKilled()
+		{
 		}
 
 		/// <summary>
