@@ -1,6 +1,7 @@
 // The game's first scene. It builds the persistent root (BeltenixGame with the transition canvas, touch input, the ad
 // callback and the cheats), registers the gameplay scene and loads it by name (so it can be reloaded), and steps one
-// frame, after which every Awake and Start has run. Scene scripts #load this file and go on from here.
+// frame, after which every Awake and Start has run. SaveSystem is created on first use (the hero's profile). Scene
+// scripts #load this file and go on from here.
 GameObject Ui(string name, Transform parent, params System.Type[] types)
 {
 	var go = new GameObject(name, types);

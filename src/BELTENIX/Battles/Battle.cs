@@ -5,8 +5,8 @@ namespace BELTENIX.Battles
 	using UnityEngine;
 
 	/// <summary>
-	/// A fight with the enemies under this object. Their attacks draw on a budget of
-	/// AttackTokens; the battle is defeated when it is ended so or when all its enemies are dead.
+	/// A fight with the enemies under this object, whose attacks draw on a budget of AttackTokens.
+	/// It is defeated when ended so or when all its enemies are dead.
 	/// </summary>
 	public class Battle : MonoBehaviour
 	{
