@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using Microsoft.CodeAnalysis.CSharp.Scripting;
+using Microsoft.CodeAnalysis.Scripting;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a fresh engine and its own save folder. Boot plays the game's first scene,
+/// example/boot.csx, as the example runner does.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	private static ScriptRunner<object> boot;
+
+	protected GameTest()
+	{
+		Engine.Reset();
+		Application.persistentDataPath = Directory.CreateTempSubdirectory("beltenix").FullName;
+	}
+
+	protected static void Boot()
+	{
+		if (boot == null)
+		{
+			string path = Path.Combine(AppContext.BaseDirectory, "boot.csx");
+			boot = CSharpScript.Create(File.ReadAllText(path), Program.Options(path)).CreateDelegate();
+		}
+		boot().GetAwaiter().GetResult();
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Directory.Delete(Application.persistentDataPath, true);
+	}
+}
