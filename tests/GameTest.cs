@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Microsoft.CodeAnalysis.CSharp.Scripting;
 using Microsoft.CodeAnalysis.Scripting;
 using UnityEngine;
@@ -8,7 +9,8 @@ using UnityEngine;
 
 /// <summary>
 /// Each test starts from a fresh engine and its own save folder. Boot plays the game's first scene,
-/// example/boot.csx, as the example runner does.
+/// example/boot.csx, as the example runner does. The game's statics go back to their start values, as
+/// in a new run of the program.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -17,6 +19,13 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Engine.Reset();
+		foreach (Type type in typeof(BELTENIX.Gameplay).Assembly.GetTypes())
+		{
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (!field.IsLiteral && !field.IsInitOnly && !type.ContainsGenericParameters) field.SetValue(null, null);
+			}
+		}
 		Application.persistentDataPath = Directory.CreateTempSubdirectory("beltenix").FullName;
 	}
 
