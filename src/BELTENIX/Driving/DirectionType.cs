@@ -2,14 +2,12 @@
 namespace BELTENIX.Driving
 {
 	/// <summary>
-	/// A move on the driving grid: Up and Down change lane, Forward and Back change slot.
+	/// A lane change on the driving grid.
 	/// </summary>
 	public enum DirectionType
 	{
 		Up,
-		Down,
-		Forward,
-		Back
+		Down
 	}
 }
 #pragma warning restore 1591

@@ -10,11 +10,12 @@ namespace BELTENIX.Driving
 	public class DrivingEnemy : MonoBehaviour
 	{
 		/// <summary>
-		/// False while a lane change is under way.
+		/// False until the car has reached its cell, so while a lane change is under way.
 		/// </summary>
 		public bool CanMove()
 		{
-			return GetComponent<DrivingGridNavigator>().InPlace;
+			DrivingGridNavigator navigator = GetComponent<DrivingGridNavigator>();
+			return transform.position == DrivingTarget.Instance.GetPosition(navigator.Lane, navigator.Slot);
 		}
 	}
 }

@@ -20,27 +20,18 @@ namespace BELTENIX.Driving
 		public bool WasShoved;
 
 		/// <summary>
-		/// True once the transform has reached its cell.
-		/// </summary>
-		public bool InPlace
-		{
-			get { return transform.position == DrivingTarget.Instance.GetPosition(Lane, Slot); }
-		}
-
-		/// <summary>
-		/// Moves one cell unless the cell is outside the grid or holds an ObstacleMask occupant.
+		/// Moves one lane up or down unless that lane is outside the grid or holds an ObstacleMask
+		/// occupant in this slot.
 		/// </summary>
 		public bool TryMove(DirectionType direction)
 		{
-			int lane = Lane + (direction == DirectionType.Up ? 1 : direction == DirectionType.Down ? -1 : 0);
-			int slot = Slot + (direction == DirectionType.Forward ? 1 : direction == DirectionType.Back ? -1 : 0);
+			int lane = Lane + (direction == DirectionType.Up ? 1 : -1);
 			DrivingTarget grid = DrivingTarget.Instance;
-			if (!grid.Contains(lane, slot) || grid.IsBlocked(lane, slot, ObstacleMask))
+			if (lane < 0 || lane >= grid.Lanes || grid.IsBlocked(lane, Slot, ObstacleMask))
 			{
 				return false;
 			}
 			Lane = lane;
-			Slot = slot;
 			return true;
 		}
 

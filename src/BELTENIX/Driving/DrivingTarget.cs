@@ -5,13 +5,12 @@ namespace BELTENIX.Driving
 	using UnityEngine;
 
 	/// <summary>
-	/// The driving grid: Lanes from 0 (bottom) up, Slots from 0 (back) forward, cells CellSize
+	/// The driving grid: Lanes from 0 (bottom) up, slots from 0 (back) forward, cells CellSize
 	/// apart from this transform. Its occupants are the DrivingGridNavigators.
 	/// </summary>
 	public class DrivingTarget : MonoBehaviour
 	{
 		public int Lanes = 3;
-		public int Slots = 5;
 		public Vector2 CellSize = new Vector2(2f, 1.5f);
 
 		public static DrivingTarget Instance { get; private set; }
@@ -30,11 +29,6 @@ namespace BELTENIX.Driving
 		public bool IsBlocked(int lane, int slot, int layerMask)
 		{
 			return FindObjectsOfType<DrivingGridNavigator>().Any(n => n.Lane == lane && n.Slot == slot && (layerMask & (1 << n.gameObject.layer)) != 0);
-		}
-
-		public bool Contains(int lane, int slot)
-		{
-			return lane >= 0 && lane < Lanes && slot >= 0 && slot < Slots;
 		}
 
 		public Vector3 GetPosition(int lane, int slot)

@@ -23,14 +23,6 @@ namespace BELTENIX.Driving
 		{
 			Instance = this;
 		}
-
-		private void OnDestroy()
-		{
-			if (Instance == this)
-			{
-				Instance = null;
-			}
-		}
 	}
 }
 #pragma warning restore 1591

@@ -4,20 +4,15 @@ namespace BELTENIX.Driving
 	using UnityEngine;
 
 	/// <summary>
-	/// A truck that drives, one slot at a time, to TargetSlot.
+	/// A truck; its navigator drives it to TargetSlot.
 	/// </summary>
 	[RequireComponent(typeof(DrivingGridNavigator))]
 	public class Truck : MonoBehaviour
 	{
-		public int TargetSlot;
-
-		private void Update()
+		public int TargetSlot
 		{
-			DrivingGridNavigator navigator = GetComponent<DrivingGridNavigator>();
-			if (navigator.InPlace && navigator.Slot != TargetSlot)
-			{
-				navigator.TryMove(navigator.Slot < TargetSlot ? DirectionType.Forward : DirectionType.Back);
-			}
+			get { return GetComponent<DrivingGridNavigator>().Slot; }
+			set { GetComponent<DrivingGridNavigator>().Slot = value; }
 		}
 	}
 }
