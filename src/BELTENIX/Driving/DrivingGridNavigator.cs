@@ -4,8 +4,8 @@ namespace BELTENIX.Driving
 	using UnityEngine;
 
 	/// <summary>
-	/// Moves a vehicle between the cells of the driving grid, one at a time, and drives its
-	/// transform to the cell at Speed.
+	/// A vehicle's cell on the driving grid: it changes lane one at a time and drives its transform
+	/// to the cell at Speed.
 	/// </summary>
 	public class DrivingGridNavigator : MonoBehaviour
 	{
