@@ -6,6 +6,6 @@ using UnityEngine;
 /// </summary>
 public class WipeMesh : MonoBehaviour
 {
-	public float WipeScale = 2f;
+	public float WipeScale;
 	public Vector3 WipeCenter;
 }

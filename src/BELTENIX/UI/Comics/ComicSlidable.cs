@@ -3,16 +3,16 @@ using UnityEngine;
 namespace BELTENIX.UI.Comics
 {
 	/// <summary>
-	/// A comic element dragged along Axis by touch, from 0 up to DistanceMax units.
+	/// A comic element dragged upward by a touch that begins on its rect, from 0 up to
+	/// DistanceMax units.
 	/// </summary>
 	public class ComicSlidable : MonoBehaviour
 	{
-		public Vector2 Axis = Vector2.up;
 		public float DistanceMax = 100f;
 
 		private Vector3 origin;
 		private int touchID = -1;
-		private Vector3 touchStart;
+		private float touchStartY;
 		private float offsetStart;
 
 		public float DistanceOffset { get; private set; }
@@ -38,10 +38,11 @@ namespace BELTENIX.UI.Comics
 
 		private void TouchBegan(TouchInfo touch)
 		{
-			if (touchID < 0)
+			RectTransform rectTransform = (RectTransform)transform;
+			if (touchID < 0 && rectTransform.rect.Contains(transform.InverseTransformPoint(touch.PositionUnits)))
 			{
 				touchID = touch.ID;
-				touchStart = touch.PositionUnits;
+				touchStartY = touch.PositionUnits.y;
 				offsetStart = DistanceOffset;
 			}
 		}
@@ -50,9 +51,8 @@ namespace BELTENIX.UI.Comics
 		{
 			if (touch.ID == touchID)
 			{
-				float along = Vector2.Dot(touch.PositionUnits - touchStart, Axis.normalized);
-				DistanceOffset = Mathf.Clamp(offsetStart + along, 0f, DistanceMax);
-				transform.localPosition = origin + (Vector3)(Axis.normalized * DistanceOffset);
+				DistanceOffset = Mathf.Clamp(offsetStart + touch.PositionUnits.y - touchStartY, 0f, DistanceMax);
+				transform.localPosition = origin + new Vector3(0f, DistanceOffset, 0f);
 			}
 		}
 

@@ -16,18 +16,13 @@ namespace BELTENIX.UI.Hud
 
 		private DialogueInfo line;
 
-		public DialogueTree DialogueTree { get; private set; }
-
 		public void DialogueTreeStarted(DialogueTree tree)
 		{
-			DialogueTree = tree;
 			gameObject.SetActive(true);
 		}
 
 		public void DialogueTreeEnded()
 		{
-			DialogueTree = null;
-			line = null;
 			TouchController.Instance.OnTouchBegan -= OnTouchBegan;
 			gameObject.SetActive(false);
 		}
@@ -46,11 +41,9 @@ namespace BELTENIX.UI.Hud
 		private void OnTouchBegan(TouchInfo touch)
 		{
 			TouchController.Instance.OnTouchBegan -= OnTouchBegan;
-			DialogueInfo shown = line;
-			line = null;
-			if (shown.Continue != null)
+			if (line.Continue != null)
 			{
-				shown.Continue();
+				line.Continue();
 			}
 			else
 			{

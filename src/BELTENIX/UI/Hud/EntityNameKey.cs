@@ -5,7 +5,6 @@ namespace BELTENIX.UI.Hud
 	/// </summary>
 	public enum EntityNameKey
 	{
-		None,
 		Hero,
 		Npc
 	}

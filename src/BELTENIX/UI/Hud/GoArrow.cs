@@ -20,11 +20,8 @@ namespace BELTENIX.UI.Hud
 
 		private float timer;
 
-		public Direction Shown { get; private set; }
-
 		public void Show(Direction direction)
 		{
-			Shown = direction;
 			timer = Duration;
 			transform.localRotation = Quaternion.Euler(0f, 0f, ((int)direction - 1) * 90f);
 			gameObject.SetActive(direction != Direction.None);

@@ -15,11 +15,8 @@ namespace BELTENIX.UI.Hud
 
 		public event Action Done;
 
-		public TitleBarType Type { get; private set; }
-
 		public void Play(TitleBarType type)
 		{
-			Type = type;
 			timer = Duration;
 			gameObject.SetActive(true);
 		}
