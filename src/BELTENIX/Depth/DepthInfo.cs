@@ -13,7 +13,7 @@ public class DepthInfo : MonoBehaviour
 	public Vector2 RelativeAnchor;
 	public bool ChildrenFollow;
 
-	private void LateUpdate()
+	private void Update()
 	{
 		int order = -Mathf.RoundToInt((transform.position.y + RelativeAnchor.y) * ORDER_PER_UNIT);
 		foreach (SpriteRenderer sprite in ChildrenFollow ? GetComponentsInChildren<SpriteRenderer>() : GetComponents<SpriteRenderer>())

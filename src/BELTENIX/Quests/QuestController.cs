@@ -16,7 +16,8 @@ namespace BELTENIX.Quests
 
         public event Action<object, QuestProgressEventArgs> OnProgress;
 
-        public ICollection<WorldNpc> EventNpcs { get; private set; }
+        public readonly ICollection<WorldNpc> EventNpcs = new HashSet<WorldNpc>();
+
         public WorldNpc TurnInNpc
         {
             get { return turnInNpc; }
@@ -33,26 +34,21 @@ namespace BELTENIX.Quests
 
         private WorldNpc turnInNpc;
 
-        private void Awake()
-        {
-            EventNpcs = new HashSet<WorldNpc>();
-        }
-
         public static void StartQuest(Quest questPrefab)
         {
             ActiveQuest = Instantiate(questPrefab);
             ActiveQuest.gameObject.SetActive(true);
             ActiveQuestRuntime = new QuestRuntime(ActiveQuest);
-            Gameplay.Instance.Quests.GoalOneLinerKey = questPrefab.GoalKey;
         }
 
         /// <summary>
-        /// Shows the event symbol over the flagged NPCs and the turn-in symbol over TurnInNpc.
+        /// Shows the event symbol over the flagged NPCs and the turn-in symbol over TurnInNpc, also on
+        /// NPCs that the world customizer has switched off.
         /// </summary>
         public static void UpdateOverheadSymbols()
         {
             QuestController quests = Gameplay.Instance.Quests;
-            foreach (WorldNpc npc in FindObjectsOfType<WorldNpc>())
+            foreach (WorldNpc npc in SceneUtil.FindWorldCustomizerObjectsOfType<WorldNpc>())
             {
                 npc.EventSymbol.SetActive(quests.EventNpcs.Contains(npc));
                 npc.TurnInSymbol.SetActive(npc == quests.TurnInNpc);

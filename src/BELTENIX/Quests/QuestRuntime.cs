@@ -9,17 +9,15 @@ namespace BELTENIX.Quests
     /// </summary>
     public class QuestRuntime
     {
-        public Quest Quest { get; private set; }
-        public Inventory QuestKeepInventory { get; private set; }
-        public Inventory QuestRemoveInventory { get; private set; }
-        public Inventory ObjectiveInventory { get; private set; }
+        private readonly Quest quest;
+
+        public readonly Inventory QuestKeepInventory = new Inventory();
+        public readonly Inventory QuestRemoveInventory = new Inventory();
+        public readonly Inventory ObjectiveInventory = new Inventory();
 
         public QuestRuntime(Quest quest)
         {
-            Quest = quest;
-            QuestKeepInventory = new Inventory();
-            QuestRemoveInventory = new Inventory();
-            ObjectiveInventory = new Inventory();
+            this.quest = quest;
         }
 
         /// <summary>
@@ -29,13 +27,13 @@ namespace BELTENIX.Quests
         /// </summary>
         public void End(bool success)
         {
-            Quest.GetComponent<BehaviourTree>().StopGraph();
-            Object.Destroy(Quest.gameObject);
+            quest.GetComponent<BehaviourTree>().StopGraph();
+            Object.Destroy(quest.gameObject);
 
             if (success)
             {
                 Inventory permanent = Gameplay.Instance.GetInventory(InventoryType.Permanent);
-                permanent.Add(Quest.PromisedRewardsInventory);
+                permanent.Add(quest.PromisedRewardsInventory);
                 permanent.Add(QuestKeepInventory);
             }
 

@@ -1,8 +1,8 @@
-using System;
-
 namespace BELTENIX.Saves
 {
-[Serializable]
+/// <summary>
+/// The sound channels the player has switched on.
+/// </summary>
 public class GameSettings
 {
 	public bool PlayMusic = true;

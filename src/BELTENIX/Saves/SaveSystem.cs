@@ -5,9 +5,8 @@ using UnityEngine;
 namespace BELTENIX.Saves
 {
 /// <summary>
-/// The save slots and settings, created on first use from the JSON files under
-/// Application.persistentDataPath (Save0.json... per slot, Settings.json). An empty slot is null;
-/// the current slot is created when empty.
+/// The save slots, created on first use from the files Save0.json... under
+/// Application.persistentDataPath. An empty slot is null; the current slot is created when empty.
 /// </summary>
 public class SaveSystem
 {
@@ -22,7 +21,7 @@ public class SaveSystem
 
 	public IList<SaveProfile> SaveProfiles { get; private set; }
 	public int CurrentSaveProfileIndex { get; private set; }
-	public GameSettings GameSettings { get; private set; }
+	public readonly GameSettings GameSettings = new GameSettings();
 
 	public SaveProfile CurrentSaveProfile
 	{
@@ -34,9 +33,8 @@ public class SaveSystem
 		SaveProfiles = new SaveProfile[SLOT_COUNT];
 		for (int i = 0; i < SLOT_COUNT; i++)
 		{
-			SaveProfiles[i] = Read<SaveProfile>(SlotPath(i));
+			SaveProfiles[i] = Read(SlotPath(i));
 		}
-		GameSettings = Read<GameSettings>(SettingsPath()) ?? new GameSettings();
 		if (CurrentSaveProfile == null)
 		{
 			Create(CurrentSaveProfileIndex, false);
@@ -72,27 +70,17 @@ public class SaveSystem
 			{
 				File.WriteAllText(SlotPath(i), JsonUtility.ToJson(SaveProfiles[i]));
 			}
-			else
-			{
-				File.Delete(SlotPath(i));
-			}
 		}
-		File.WriteAllText(SettingsPath(), JsonUtility.ToJson(GameSettings));
 	}
 
-	private static T Read<T>(string path) where T : class
+	private static SaveProfile Read(string path)
 	{
-		return File.Exists(path) ? JsonUtility.FromJson<T>(File.ReadAllText(path)) : null;
+		return File.Exists(path) ? JsonUtility.FromJson<SaveProfile>(File.ReadAllText(path)) : null;
 	}
 
 	private static string SlotPath(int slot)
 	{
 		return Path.Combine(Application.persistentDataPath, "Save" + slot + ".json");
-	}
-
-	private static string SettingsPath()
-	{
-		return Path.Combine(Application.persistentDataPath, "Settings.json");
 	}
 }
 }
