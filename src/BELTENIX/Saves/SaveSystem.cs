@@ -19,8 +19,8 @@ public class SaveSystem
 		get { return instance ?? (instance = new SaveSystem()); }
 	}
 
-	public IList<SaveProfile> SaveProfiles { get; private set; }
-	public int CurrentSaveProfileIndex { get; private set; }
+	public readonly IList<SaveProfile> SaveProfiles = new SaveProfile[SLOT_COUNT];
+	public int CurrentSaveProfileIndex { get; }
 	public readonly GameSettings GameSettings = new GameSettings();
 
 	public SaveProfile CurrentSaveProfile
@@ -30,10 +30,10 @@ public class SaveSystem
 
 	private SaveSystem()
 	{
-		SaveProfiles = new SaveProfile[SLOT_COUNT];
 		for (int i = 0; i < SLOT_COUNT; i++)
 		{
-			SaveProfiles[i] = Read(SlotPath(i));
+			string path = SlotPath(i);
+			SaveProfiles[i] = File.Exists(path) ? JsonUtility.FromJson<SaveProfile>(File.ReadAllText(path)) : null;
 		}
 		if (CurrentSaveProfile == null)
 		{
@@ -71,11 +71,6 @@ public class SaveSystem
 				File.WriteAllText(SlotPath(i), JsonUtility.ToJson(SaveProfiles[i]));
 			}
 		}
-	}
-
-	private static SaveProfile Read(string path)
-	{
-		return File.Exists(path) ? JsonUtility.FromJson<SaveProfile>(File.ReadAllText(path)) : null;
 	}
 
 	private static string SlotPath(int slot)
