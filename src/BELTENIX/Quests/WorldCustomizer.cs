@@ -38,14 +38,6 @@ namespace BELTENIX.Quests
             WorldObjectIndex = WorldObjects.ToDictionary(e => e.WorldObject, e => e.GameObject);
         }
 
-        private void OnDestroy()
-        {
-            if (Instance == this)
-            {
-                Instance = null;
-            }
-        }
-
         private void Update()
         {
             foreach (Channel channel in Channels)
