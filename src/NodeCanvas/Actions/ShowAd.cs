@@ -25,7 +25,7 @@ namespace NodeCanvas.Actions
 			FreeWheelAdCallback.AdError += FreeWheelAdCallback_AdError;
 		}
 
-		protected void Destroy()
+		protected void OnDestroy()
 		{
 			FreeWheelAdCallback.AdShowEnded -= FreeWheelAdCallback_AdShowEnded;
 			FreeWheelAdCallback.AdError -= FreeWheelAdCallback_AdError;
