@@ -4,14 +4,16 @@ namespace BELTENIX
 	using System.Collections.Generic;
 
 	/// <summary>
-	/// Nested pauses. Each Pause pushes its flags; a pausable is paused while any pushed entry
-	/// covers its flags, and Resume undoes the last Pause.
+	/// Nested pauses. Each Pause pushes its flags and pauses the registered pausables they cover;
+	/// Resume undoes the last Pause, resuming the paused ones that no remaining entry covers.
 	/// </summary>
 	public class PauseStack
 	{
 		private static PauseStack instance;
 
 		private readonly List<IPausable> pausables = new List<IPausable>();
+
+		private readonly List<IPausable> paused = new List<IPausable>();
 
 		private readonly List<PauseFlags> entries = new List<PauseFlags>();
 
@@ -28,18 +30,20 @@ namespace BELTENIX
 		public void RemovePausable(IPausable pausable)
 		{
 			pausables.Remove(pausable);
+			paused.Remove(pausable);
 		}
 
 		public void Pause(PauseFlags flags)
 		{
+			entries.Add(flags);
 			foreach (IPausable pausable in pausables.ToArray())
 			{
-				if ((pausable.PauseFlags & flags) != 0 && !IsCovered(pausable))
+				if ((pausable.PauseFlags & flags) != 0 && !paused.Contains(pausable))
 				{
+					paused.Add(pausable);
 					pausable.OnPause();
 				}
 			}
-			entries.Add(flags);
 		}
 
 		public void Resume()
@@ -48,20 +52,15 @@ namespace BELTENIX
 			{
 				return;
 			}
-			PauseFlags flags = entries[entries.Count - 1];
 			entries.RemoveAt(entries.Count - 1);
-			foreach (IPausable pausable in pausables.ToArray())
+			foreach (IPausable pausable in paused.ToArray())
 			{
-				if ((pausable.PauseFlags & flags) != 0 && !IsCovered(pausable))
+				if (!entries.Exists(flags => (pausable.PauseFlags & flags) != 0))
 				{
+					paused.Remove(pausable);
 					pausable.OnResume();
 				}
 			}
-		}
-
-		private bool IsCovered(IPausable pausable)
-		{
-			return entries.Exists(flags => (pausable.PauseFlags & flags) != 0);
 		}
 	}
 }

@@ -27,7 +27,7 @@ namespace NodeCanvas
         /// <summary>Runs once, with the agent set; a returned string is an error and the task then fails.</summary>
         protected virtual string OnInit() { return null; }
 
-        /// <summary>Runs once, before OnInit.</summary>
+        /// <summary>Runs once, with the agent set, before OnInit.</summary>
         protected virtual void OnAwake() { }
 
         /// <summary>Binds the variables to the blackboard; the first time also wakes the task. False after an init error.</summary>
@@ -41,9 +41,9 @@ namespace NodeCanvas
             if (!initialized)
             {
                 initialized = true;
-                OnAwake();
                 Type type = GetType().GetCustomAttribute<AgentTypeAttribute>(true)?.type;
                 agent = type == null ? owner.transform : owner.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
+                OnAwake();
                 initError = agent == null ? "the agent has no " + type.Name : OnInit();
                 if (initError != null) Debug.LogError(GetType().Name + ": " + initError);
             }
