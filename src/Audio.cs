@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class Audio
 {
-	public static string CurrentMusic { get; private set; }
+	private static string currentMusic;
 
 	public static void PostEvent(string eventName, GameObject emitter = null)
 	{
@@ -18,9 +18,9 @@ public static class Audio
 	/// </summary>
 	public static void PlayMusic(string eventKey)
 	{
-		if (CurrentMusic != eventKey)
+		if (currentMusic != eventKey)
 		{
-			CurrentMusic = eventKey;
+			currentMusic = eventKey;
 			PostEvent(eventKey);
 		}
 	}

@@ -8,7 +8,7 @@ namespace BELTENIX
 	using UnityEngine;
 
 	/// <summary>
-	/// The gameplay scene's root. Its parts are set by the scene; Awake finds any left unset.
+	/// The gameplay scene's root; its parts are set by the scene.
 	/// </summary>
 	public class Gameplay : MonoBehaviour
 	{
@@ -78,11 +78,6 @@ namespace BELTENIX
 		private void Awake()
 		{
 			Instance = this;
-			if (Hero == null) Hero = FindObjectOfType<Hero>();
-			if (CameraController == null) CameraController = FindObjectOfType<CameraController>();
-			if (Hud == null) Hud = FindObjectOfType<HudController>();
-			if (Navigator == null) Navigator = FindObjectOfType<Navigator>();
-			if (Quests == null) Quests = FindObjectOfType<QuestController>();
 			if (EnemyTarget == null) EnemyTarget = Hero;
 		}
 
