@@ -20,10 +20,26 @@ namespace BELTENIX
 
 		public SteeringBehaviourHandle[] SteeringBehaviourSlots { get { return Steering.Slots; } }
 
+		/// <summary>
+		/// Off stops its tree, which rests its tasks and returns the attack tokens it holds; on
+		/// starts it again.
+		/// </summary>
 		public bool IsBehaviourTreeEnabled
 		{
 			get { return GetComponent<BehaviourTree>().enabled; }
-			set { GetComponent<BehaviourTree>().enabled = value; }
+			set
+			{
+				BehaviourTree tree = GetComponent<BehaviourTree>();
+				tree.enabled = value;
+				if (value)
+				{
+					tree.StartGraph();
+				}
+				else
+				{
+					tree.StopGraph();
+				}
+			}
 		}
 
 		/// <summary>

@@ -98,8 +98,7 @@ namespace BELTENIX
 		}
 
 		/// <summary>
-		/// Kills it with the death state, pushed knockback units away from the source. An
-		/// invincible one dies only when forced.
+		/// Kills it with the death state. An invincible one dies only when forced.
 		/// </summary>
 		public void Kill(GameObject source, DamageType type = DamageType.None, ImpactSound sound = ImpactSound.None, Hero.AttackType attack = Hero.AttackType.None, float knockback = 0f, bool force = false)
 		{
@@ -109,10 +108,6 @@ namespace BELTENIX
 			}
 			Health.Value = 0;
 			PostImpact(sound);
-			if (source != null)
-			{
-				transform.position += new Vector3(Mathf.Sign(transform.position.x - source.transform.position.x) * knockback, 0f);
-			}
 			Enter(dead);
 			OnKilled();
 		}

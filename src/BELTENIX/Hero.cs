@@ -16,16 +16,12 @@ namespace BELTENIX
 
 		public enum AttackType
 		{
-			None,
-			Punch,
-			Kick,
-			Super
+			None
 		}
 
 		public enum TransitionType
 		{
 			None,
-			Entering,
 			Exiting
 		}
 
