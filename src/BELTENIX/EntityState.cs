@@ -12,6 +12,8 @@ namespace BELTENIX
 		public string Key;
 		public float Duration;
 
+		private bool ended;
+
 		public event Action OnDone;
 		public event Action OnExited;
 
@@ -27,16 +29,22 @@ namespace BELTENIX
 		internal void Enter()
 		{
 			Elapsed = 0f;
+			ended = false;
 		}
 
 		/// <summary>
-		/// Advances the state; true on the frame its Duration runs out.
+		/// Advances the state; true on the frame its Duration runs out, the first one for a zero
+		/// Duration.
 		/// </summary>
 		internal virtual bool Tick(float deltaTime)
 		{
-			bool running = Elapsed < Duration;
+			if (ended)
+			{
+				return false;
+			}
 			Elapsed += deltaTime;
-			return running && Elapsed >= Duration;
+			ended = Elapsed >= Duration;
+			return ended;
 		}
 
 		internal void RaiseDone()
