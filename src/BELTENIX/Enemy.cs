@@ -75,10 +75,9 @@ namespace BELTENIX
 		/// </summary>
 		protected override void OnKilled()
 		{
-			BehaviourTree tree = GetComponent<BehaviourTree>();
-			if (tree != null && tree.root != null)
+			if (GetComponent<BehaviourTree>() != null)
 			{
-				tree.StopGraph();
+				IsBehaviourTreeEnabled = false;
 			}
 		}
 
