@@ -30,6 +30,10 @@ namespace BELTENIX
 			set
 			{
 				BehaviourTree tree = GetComponent<BehaviourTree>();
+				if (tree.enabled == value)
+				{
+					return;
+				}
 				tree.enabled = value;
 				if (value)
 				{
