@@ -20,10 +20,30 @@ namespace BELTENIX
 
 		public SteeringBehaviourHandle[] SteeringBehaviourSlots { get { return Steering.Slots; } }
 
+		/// <summary>
+		/// Off stops its tree, which rests its tasks and returns the attack tokens it holds; on
+		/// starts it again.
+		/// </summary>
 		public bool IsBehaviourTreeEnabled
 		{
 			get { return GetComponent<BehaviourTree>().enabled; }
-			set { GetComponent<BehaviourTree>().enabled = value; }
+			set
+			{
+				BehaviourTree tree = GetComponent<BehaviourTree>();
+				if (tree.enabled == value)
+				{
+					return;
+				}
+				tree.enabled = value;
+				if (value)
+				{
+					tree.StartGraph();
+				}
+				else
+				{
+					tree.StopGraph();
+				}
+			}
 		}
 
 		/// <summary>
@@ -59,10 +79,9 @@ namespace BELTENIX
 		/// </summary>
 		protected override void OnKilled()
 		{
-			BehaviourTree tree = GetComponent<BehaviourTree>();
-			if (tree != null && tree.root != null)
+			if (GetComponent<BehaviourTree>() != null)
 			{
-				tree.StopGraph();
+				IsBehaviourTreeEnabled = false;
 			}
 		}
 
