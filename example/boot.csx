@@ -16,6 +16,7 @@ var transitions = transitionCanvas.AddComponent<Transitions>();
 transitions.Fade = Ui("Fade", transitionCanvas.transform, typeof(Image)).GetComponent<Image>();
 transitions.Fade.color = Color.clear;
 transitions.BarTop = Ui("BarTop", transitionCanvas.transform, typeof(RectTransform)).GetComponent<RectTransform>();
+transitions.BarTop.localPosition = new Vector3(640, 720, 0);
 transitions.BarBottom = Ui("BarBottom", transitionCanvas.transform, typeof(RectTransform)).GetComponent<RectTransform>();
 root.AddComponent<BeltenixGame>();
 root.AddComponent<TouchController>();
@@ -29,7 +30,7 @@ SceneManager.RegisterScene("Gameplay", () =>
 	camera.transform.position = new Vector3(0, 0, -10);
 	camera.GetComponent<CameraPostProcess>().enabled = false;
 
-	var hero = new GameObject("Hero", typeof(Collider2D), typeof(HeroMoveGestureHandler));
+	var hero = new GameObject("Hero", typeof(Collider2D), typeof(Rigidbody2D), typeof(HeroMoveGestureHandler));
 	hero.tag = "Player";
 
 	var hud = Ui("Hud", null, typeof(RectTransform), typeof(Canvas)).AddComponent<HudController>();

@@ -277,6 +277,20 @@ public class CombatTests : CharacterTest
 	}
 
 	[Fact]
+	public void ARemovedEnemyReturnsItsToken()
+	{
+		Walkable();
+		Battle battle = new GameObject("Battle").AddComponent<Battle>();
+		Fighter(battle, 4f);
+		battle.TryBeginBattle();
+		Engine.Step(20);
+		KillAllEnemies instant = Add<KillAllEnemies>(hero);
+		instant.Instant = true;
+		Run(hero, instant);
+		Assert.True(battle.RequestTokens(1));
+	}
+
+	[Fact]
 	public void BattleGrantsAllTheTokensAskedOrNone()
 	{
 		Battle battle = new GameObject("Battle").AddComponent<Battle>();

@@ -166,7 +166,6 @@ public class ComicTests : ComicTest
 	{
 		Boot();
 		BELTENIX.UI.Transitions transitions = BeltenixGame.Instance.Transitions;
-		transitions.BarTop.localPosition = new Vector3(640, 720, 0);
 		MoveBlackBars move = Task<MoveBlackBars>();
 		move.Center = Ui("Focus", transitions.transform, typeof(RectTransform)).transform;
 		move.Center.localPosition = new Vector3(640, 400, 0);

@@ -72,16 +72,11 @@ public abstract class WorldTest : GameTest
 		return door;
 	}
 
-	/// <summary>The hero, given a physics body, walks until it arrives or until is true.</summary>
+	/// <summary>The hero walks until it arrives or until is true.</summary>
 	protected static void Walk(Vector3 target, Func<bool> until = null)
 	{
-		Hero hero = Gameplay.Instance.Hero;
-		if (hero.GetComponent<Rigidbody2D>() == null)
-		{
-			hero.gameObject.AddComponent<Rigidbody2D>();
-		}
 		bool arrived = false;
-		hero.MoveTo(target, () => arrived = true);
+		Gameplay.Instance.Hero.MoveTo(target, () => arrived = true);
 		for (int i = 0; i < 600 && !arrived && (until == null || !until()); i++)
 		{
 			Engine.Step();

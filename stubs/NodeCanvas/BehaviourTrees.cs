@@ -61,5 +61,11 @@ namespace NodeCanvas.BehaviourTrees
             if (root.status != Status.Running && root.status != Status.Resting) root.Reset();
             root.Execute(agent, blackboard);
         }
+
+        /// <summary>A destroyed tree stops its graph, so its nodes rest and give back what they hold.</summary>
+        private void OnDestroy()
+        {
+            if (isRunning) StopGraph();
+        }
     }
 }

@@ -222,7 +222,9 @@ namespace UnityEngine
 			{
 				foreach (Transform child in go.transform) DestroyNow(child.gameObject);
 				bool wasActive = go.activeInHierarchy;
-				foreach (Component c in go.components.ToArray()) Unload(c, wasActive);
+				foreach (Component c in go.components.Skip(1).ToArray()) Unload(c, wasActive);
+				go.transform.destroyed = true;
+				components.Remove(go.transform);
 				go.destroyed = true;
 				gameObjects.Remove(go);
 				Transform parent = go.transform.parent;
