@@ -65,8 +65,6 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-
 		public static bool anyKey { get { return held.Count > 0; } }
 
 		public static int touchCount { get { return touches.Count; } }

@@ -20,8 +20,6 @@ namespace UnityEngine
 
 		public Transform root { get { return parent == null ? this : parent.root; } }
 
-		public int childCount { get { return children.Count; } }
-
 		public Transform GetChild(int index) { return children[index]; }
 
 		public Vector3 lossyScale { get { return parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale); } }
