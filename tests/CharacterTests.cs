@@ -25,19 +25,6 @@ public abstract class CharacterTest : GameTest
 		return owner.gameObject.AddComponent<T>();
 	}
 
-	protected static Node Leaf(Task task)
-	{
-		if (task is ActionTask action)
-		{
-			BTAction node = Add<BTAction>(task);
-			node.action = action;
-			return node;
-		}
-		BTCondition check = Add<BTCondition>(task);
-		check.condition = (ConditionTask)task;
-		return check;
-	}
-
 	protected static BehaviourTree Tree(Component owner, Node root)
 	{
 		BehaviourTree tree = Add<BehaviourTree>(owner);

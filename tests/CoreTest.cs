@@ -33,18 +33,7 @@ public abstract class CoreTest : GameTest
 		BehaviourTree tree = agent.AddComponent<BehaviourTree>();
 		T task = agent.AddComponent<T>();
 		tree.root = agent.AddComponent<Once>();
-		if (task is ActionTask action)
-		{
-			BTAction leaf = agent.AddComponent<BTAction>();
-			leaf.action = action;
-			tree.root.Connect(leaf);
-		}
-		else
-		{
-			BTCondition leaf = agent.AddComponent<BTCondition>();
-			leaf.condition = task as ConditionTask;
-			tree.root.Connect(leaf);
-		}
+		tree.root.Connect(Leaf(task as Task));
 		return task;
 	}
 

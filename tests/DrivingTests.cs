@@ -50,18 +50,7 @@ public class DrivingTests : GameTest
 		T task = go.AddComponent<T>();
 		set?.Invoke(task);
 		BehaviourTree tree = go.AddComponent<BehaviourTree>();
-		if (task is ActionTask action)
-		{
-			BTAction leaf = go.AddComponent<BTAction>();
-			leaf.action = action;
-			tree.root = leaf;
-		}
-		else
-		{
-			BTCondition leaf = go.AddComponent<BTCondition>();
-			leaf.condition = task as ConditionTask;
-			tree.root = leaf;
-		}
+		tree.root = Leaf(task);
 		Engine.Step();
 		tree.enabled = false;
 		return tree.root.status;

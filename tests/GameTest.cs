@@ -3,6 +3,9 @@ using System.IO;
 using System.Reflection;
 using Microsoft.CodeAnalysis.CSharp.Scripting;
 using Microsoft.CodeAnalysis.Scripting;
+using NodeCanvas;
+using NodeCanvas.BehaviourTrees;
+using NodeCanvas.Framework;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -37,6 +40,20 @@ public abstract class GameTest : IDisposable
 			boot = CSharpScript.Create(File.ReadAllText(path), Program.Options(path)).CreateDelegate();
 		}
 		boot().GetAwaiter().GetResult();
+	}
+
+	/// <summary>The leaf node that runs the task, on the task's object.</summary>
+	protected static Node Leaf(Task task)
+	{
+		if (task is ActionTask action)
+		{
+			BTAction node = task.gameObject.AddComponent<BTAction>();
+			node.action = action;
+			return node;
+		}
+		BTCondition check = task.gameObject.AddComponent<BTCondition>();
+		check.condition = (ConditionTask)task;
+		return check;
 	}
 
 	public void Dispose()

@@ -27,19 +27,6 @@ public abstract class WorldTest : GameTest
 		return Add<T>(new GameObject(typeof(T).Name));
 	}
 
-	protected static Node Leaf(Task task)
-	{
-		if (task is ActionTask action)
-		{
-			BTAction node = Add<BTAction>(task.gameObject);
-			node.action = action;
-			return node;
-		}
-		BTCondition check = Add<BTCondition>(task.gameObject);
-		check.condition = (ConditionTask)task;
-		return check;
-	}
-
 	/// <summary>Ticks a new tree until the task ends or frames run out, then stops it.</summary>
 	protected static Status Run(Task task, int frames = 1)
 	{
