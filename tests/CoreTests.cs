@@ -251,7 +251,6 @@ public class CoreTests : CoreTest
 		Assert.Equal(1, Gameplay.Instance.Hero.HeroProfile.Statistics[Statistic.AdViewCount]);
 		Assert.True(blink.enabled);
 		Assert.Contains("Unmute_Music", log);
-		Object.DestroyImmediate(show.gameObject);
 		PauseStack.Instance.Pause(PauseFlags.World);
 		FreeWheel.RequestAds();
 		Engine.Step(1);

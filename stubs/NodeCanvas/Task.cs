@@ -67,6 +67,8 @@ namespace NodeCanvas
         /// <summary>Seconds since OnExecute, counted by the frames the action ran.</summary>
         protected float elapsedTime { get { return elapsed; } }
 
+        public bool isRunning { get { return state == Status.Running; } }
+
         protected virtual void OnExecute() { }
 
         protected virtual void OnUpdate() { }

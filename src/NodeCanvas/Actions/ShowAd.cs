@@ -53,6 +53,9 @@ namespace NodeCanvas.Actions
 
 		void FreeWheelAdCallback_AdShowEnded()
 		{
+			if (!isRunning)
+				return;
+
 			this.stopwatch.Stop ();
 
 			if (this.stopwatch.ElapsedMilliseconds > 1000)
@@ -74,6 +77,9 @@ namespace NodeCanvas.Actions
 
 		void FreeWheelAdCallback_AdError()
 		{
+			if (!isRunning)
+				return;
+
 			OnAdError();
 		}
 
