@@ -207,6 +207,11 @@ public class CoreTests : CoreTest
 		Assert.Equal("DOLLY NEREDE?", text.text);
 		LanguageManager.Instance.ChangeLanguage("en");
 		Assert.Equal(("BulletproofBB", FontStyle.Normal, new Vector2(1f, -1f)), (text.font.name, text.fontStyle, go.GetComponent<Outline>().effectDistance));
+		SetText missing = Leaf<SetText>();
+		missing.TargetText = label;
+		missing.NewKey = "Nowhere";
+		Engine.Step(2);
+		Assert.Equal((string.Empty, Status.Success), (text.text, Result(missing)));
 	}
 
 	[Fact]

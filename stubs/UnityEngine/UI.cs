@@ -33,11 +33,18 @@ namespace UnityEngine.UI
 
 	public class Text : Graphic
 	{
-		public string text = string.Empty;
+		[SerializeField] private string m_Text = string.Empty;
 		public Font font;
 		public FontStyle fontStyle;
 		public int fontSize = 14;
 		public int resizeTextMaxSize = 40;
+
+		/// <summary>A null text is kept as empty, as in Unity.</summary>
+		public string text
+		{
+			get { return m_Text; }
+			set { m_Text = value ?? string.Empty; }
+		}
 
 		/// <summary>Lines as laid out in the rect's width, taking a character as half the font size wide.</summary>
 		public TextGenerator cachedTextGenerator
