@@ -401,10 +401,10 @@ public class ComicTests : ComicTest
 		Assert.Equal(Status.Failure, leaf.status);
 
 		Engine.Step();
-		Input.PressKey(KeyCode.Space);
+		Input.BeginTouch(0, Vector2.zero);
 		Engine.Step(600);
 		Assert.Equal(60f, smack.transform.eulerAngles.z, 3);
-		Input.ReleaseKey(KeyCode.Space);
+		Input.EndTouch(0);
 		Assert.Equal(Status.Success, Finish(leaf, 2));
 	}
 

@@ -65,7 +65,8 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
-		public static bool anyKey { get { return held.Count > 0; } }
+		/// <summary>A key held, or a finger down: touches stand in for the mouse.</summary>
+		public static bool anyKey { get { return held.Count > 0 || touches.Any(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled); } }
 
 		public static int touchCount { get { return touches.Count; } }
 
