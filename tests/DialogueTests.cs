@@ -29,6 +29,7 @@ public class DialogueTests : ComicTest
 		Input.BeginTouch(0, Vector2.zero);
 		Engine.Step();
 		Assert.StartsWith("Where is my dolly?", box.TextLabel.text);
+		Assert.Equal("NPC", box.NameLabel.text);
 		Assert.Equal(Status.Running, second.status);
 		Input.BeginTouch(1, Vector2.zero);
 		Engine.Step();
