@@ -47,9 +47,9 @@ public class CoreTaskTests : CoreTest
 		Leaf<ShakeCamera>();
 		Engine.Step(2);
 		Assert.Equal((CameraMode.Gameplay, "Hero", false), (camera.Mode, camera.Target.name, camera.GetComponent<CameraPostProcess>().enabled));
-		Assert.NotEqual(new Vector3(0, 4, -10), camera.transform.position);
+		Assert.NotEqual(new Vector3(0, 0, -10), camera.transform.position);
 		Engine.Step(15);
-		Assert.Equal(new Vector3(0, 4, -10), camera.transform.position);
+		Assert.Equal(new Vector3(0, 0, -10), camera.transform.position);
 	}
 
 	[Fact]

@@ -5,7 +5,8 @@ namespace BELTENIX
 	using UnityEngine;
 
 	/// <summary>
-	/// The gameplay camera: follows its target as the mode says, and shakes on request.
+	/// The gameplay camera: follows its target as the mode says (Gameplay at the height the camera
+	/// started at), and shakes on request.
 	/// </summary>
 	public class CameraController : MonoBehaviour
 	{
@@ -15,6 +16,7 @@ namespace BELTENIX
 		public Transform Target;
 
 		private Vector3 center;
+		private float gameplayHeight;
 		private float shakeStrength;
 		private float shakeTime;
 
@@ -43,6 +45,7 @@ namespace BELTENIX
 		private void Awake()
 		{
 			center = transform.position;
+			gameplayHeight = center.y;
 		}
 
 		private void Start()
@@ -55,10 +58,7 @@ namespace BELTENIX
 			if (Target != null)
 			{
 				center.x = Target.position.x;
-				if (Mode == CameraMode.Cinematic)
-				{
-					center.y = Target.position.y;
-				}
+				center.y = Mode == CameraMode.Cinematic ? Target.position.y : gameplayHeight;
 			}
 			shakeTime -= Time.deltaTime;
 			transform.position = shakeTime > 0f ? center + (Vector3)(MathUtil.RandomOnUnitCircle() * shakeStrength) : center;
