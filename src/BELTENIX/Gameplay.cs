@@ -25,7 +25,7 @@ namespace BELTENIX
 		public Entity EnemyTarget;
 
 		/// <summary>
-		/// Set while an ad plays, so regaining focus does not open the pause menu.
+		/// Set while an ad plays.
 		/// </summary>
 		public bool BlockPauseOnResume;
 
