@@ -53,9 +53,10 @@ namespace PathologicalGames
 
 		private void OnDestroy() { PoolManager.Pools.Remove(this); }
 
-		/// <summary>Makes the pool's preloadAmount of inactive instances up front.</summary>
+		/// <summary>Makes the pool's preloadAmount of inactive instances up front; a prefab that has a pool keeps it.</summary>
 		public void CreatePrefabPool(PrefabPool prefabPool)
 		{
+			if (prefabPools.Exists(p => p.prefab == prefabPool.prefab)) return;
 			prefabPools.Add(prefabPool);
 			for (int i = 0; i < prefabPool.preloadAmount; i++)
 			{
