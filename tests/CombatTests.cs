@@ -167,22 +167,24 @@ public class CombatTests : CharacterTest
 	{
 		Walkable();
 		Enemy template = MakeEnemy(0f, -2.5f);
-		GameObject points = new GameObject("Points");
-		new GameObject("P").transform.SetParent(points.transform, false);
-		SpawnEnemies spawns = Add<SpawnEnemies>(template);
-		spawns.PositionsParent = new BBGameObject { value = points };
+		Transform level = new GameObject("Level").transform;
+		new GameObject("P").transform.SetParent(level, false);
+		SpawnEnemies spawns = Add<SpawnEnemies>(level);
+		spawns.overrideAgent = Var(template);
+		spawns.PositionsParent = Var(level);
 		spawns.SpawnAnimation = true;
-		Assert.Equal(Status.Success, Run(template, spawns));
+		Assert.Equal(Status.Success, Run(level, spawns));
 		Enemy clone = spawns.saveCloneAs.value.GetComponent<Enemy>();
-		clone.GetComponent<BehaviourTree>().enabled = false;
 		Engine.Step();
 		Assert.True(InState(clone, "Spawn"));
-		SpawnEnemy spawn = Add<SpawnEnemy>(template);
+		SpawnEnemy spawn = Add<SpawnEnemy>(level);
+		spawn.overrideAgent = Var(template);
 		spawn.Position = new Vector2(1f, 6f);
-		Assert.Equal(Status.Success, Run(template, spawn));
-		spawn.saveCloneAs.value.GetComponent<BehaviourTree>().enabled = false;
+		Assert.Equal(Status.Success, Run(level, spawn));
 		Assert.Equal(new Vector3(1f, 2f, 0f), spawn.saveCloneAs.value.transform.position);
-		Assert.Equal(Status.Failure, Run(template, spawns));
+		Engine.Step(4);
+		Assert.Equal(3, Object.FindObjectsOfType<Enemy>().Length);
+		Assert.Equal(Status.Failure, Run(level, spawns));
 	}
 
 	[Fact]

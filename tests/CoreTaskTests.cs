@@ -1,3 +1,4 @@
+using System.Linq;
 using BELTENIX;
 using NodeCanvas.Actions;
 using NodeCanvas.Conditions;
@@ -82,20 +83,23 @@ public class CoreTaskTests : CoreTest
 		spot.transform.position = new Vector3(4, 1, 0);
 		GameObject crate = new GameObject("Crate");
 		crate.transform.localScale = new Vector3(3, 3, 3);
-		InstantiateGameObject2 clone = Leaf<InstantiateGameObject2>(crate);
+		InstantiateGameObject2 clone = Leaf<InstantiateGameObject2>();
+		clone.overrideAgent.value = crate;
 		clone.ClonePosition.value = spot;
 		clone.Parent.value = spot;
 		clone.SaveCloneAs.dataName = "clone";
-		InstantiatePreloadedGameObject pooled = Leaf<InstantiatePreloadedGameObject>(new GameObject("Barrel"));
-		pooled.ClonePosition.value = spot;
-		pooled.SaveCloneAs.dataName = "clone";
-		Engine.Step(1);
-		Transform crateClone = crate.GetComponent<Blackboard>().GetValue<GameObject>("clone").transform;
+		GameObject barrel = new GameObject("Barrel");
+		foreach (InstantiatePreloadedGameObject pooled in new[] { Leaf<InstantiatePreloadedGameObject>(), Leaf<InstantiatePreloadedGameObject>() })
+		{
+			pooled.overrideAgent.value = barrel;
+			pooled.ClonePosition.value = spot;
+			pooled.SaveCloneAs.dataName = "clone";
+		}
+		Engine.Step(3);
+		Transform crateClone = clone.GetComponent<Blackboard>().GetValue<GameObject>("clone").transform;
 		Assert.Equal((new Vector3(4, 1, 0), spot.transform, Vector3.one), (crateClone.position, crateClone.parent, crateClone.localScale));
-		GameObject barrelClone = pooled.GetComponent<Blackboard>().GetValue<GameObject>("clone");
-		Assert.Equal(("NodeCanvas", new Vector3(4, 1, 0)), (barrelClone.transform.parent.name, barrelClone.transform.position));
-		Object.DestroyImmediate(crateClone.gameObject);
-		Object.DestroyImmediate(barrelClone);
+		Transform pool = GameObject.Find("NodeCanvas").transform;
+		Assert.Equal((2, new Vector3(4, 1, 0)), (pool.Cast<Transform>().Count(), pool.GetChild(1).position));
 		Leaf<DestroySpawnPool>();
 		Engine.Step(1);
 		Assert.False(PoolManager.Pools.TryGetValue("NodeCanvas", out SpawnPool _));

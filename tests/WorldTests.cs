@@ -64,10 +64,11 @@ public class WorldTests : WorldTest
 		prefab.EnableAfterBounce = new GameObject("Shown");
 		prefab.EnableAfterBounce.transform.SetParent(prefab.transform, false);
 		SpawnPickup spawn = Task<SpawnPickup>();
+		spawn.overrideAgent.value = prefab.gameObject;
 		spawn.SpawnPosition.value = new GameObject("At");
 		spawn.SpawnPosition.value.transform.position = new Vector3(5, 5, 0);
 		spawn.BounceDirection.value = new Vector2(-1, 0);
-		Assert.Equal(Status.Success, Leaf(spawn).Execute(prefab, null));
+		Assert.Equal(Status.Success, Run(spawn));
 		Transform clone = GameObject.Find("Drop(Clone)").transform;
 		Assert.Equal(new Vector3(5, 5, 0), clone.position);
 		Engine.Step(5);

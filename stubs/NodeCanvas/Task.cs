@@ -15,12 +15,22 @@ namespace NodeCanvas
         private string initError;
         private Blackboard boundTo;
 
+        /// <summary>When set, the object the agent is looked up on in place of the owner.</summary>
+        public BBGameObject overrideAgent;
+
         protected Task() { BBVariable.Bind(this, null); }
 
-        /// <summary>The owner's component of the AgentType, else the owner's Transform.</summary>
+        /// <summary>The agent object's component of the AgentType, else its Transform.</summary>
         protected Component agent { get; private set; }
 
-        protected string agentInfo { get { return agent != null ? agent.name : "Self"; } }
+        protected string agentInfo
+        {
+            get
+            {
+                if (agent != null) return agent.name;
+                return overrideAgent.isNull && string.IsNullOrEmpty(overrideAgent.dataName) ? "Self" : overrideAgent.ToString();
+            }
+        }
 
         protected virtual string info { get { return GetType().Name; } }
 
@@ -41,8 +51,9 @@ namespace NodeCanvas
             if (!initialized)
             {
                 initialized = true;
+                GameObject target = overrideAgent.isNull ? owner.gameObject : overrideAgent.value;
                 Type type = GetType().GetCustomAttribute<AgentTypeAttribute>(true)?.type;
-                agent = type == null ? owner.transform : owner.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
+                agent = type == null ? target.transform : target.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType);
                 OnAwake();
                 initError = agent == null ? "the agent has no " + type.Name : OnInit();
                 if (initError != null) Debug.LogError(GetType().Name + ": " + initError);
