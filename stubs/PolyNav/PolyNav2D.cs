@@ -1,4 +1,5 @@
-// Stand-in for the PolyNav2D navigation asset (not here): the walkable area is one polygon of world points.
+// Stand-in for the PolyNav2D navigation asset (not here): the walkable area is one polygon of world points, and a
+// path across it runs straight or over its corners.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -41,5 +42,91 @@ public class PolyNav2D : MonoBehaviour
 			}
 		}
 		return closest;
+	}
+
+	/// <summary>
+	/// Fills path with the points to walk through from start to end, end last: end alone when the
+	/// straight way stays inside, else the shortest way over the corners. False when end is outside.
+	/// A start outside, as on an edge, starts from the nearest edge point.
+	/// </summary>
+	public bool FindPath(Vector2 start, Vector2 end, List<Vector2> path)
+	{
+		path.Clear();
+		if (!PointIsValid(end))
+		{
+			return false;
+		}
+		if (!PointIsValid(start))
+		{
+			start = GetCloserEdgePoint(start);
+		}
+		if (Visible(start, end))
+		{
+			path.Add(end);
+			return true;
+		}
+
+		// Dijkstra over start (first), the corners and end (last).
+		List<Vector2> nodes = new List<Vector2> { start };
+		nodes.AddRange(points);
+		nodes.Add(end);
+		float[] cost = new float[nodes.Count];
+		int[] previous = new int[nodes.Count];
+		bool[] done = new bool[nodes.Count];
+		for (int i = 1; i < nodes.Count; i++)
+		{
+			cost[i] = float.MaxValue;
+		}
+		int last = nodes.Count - 1;
+		while (!done[last])
+		{
+			int current = -1;
+			for (int i = 0; i < nodes.Count; i++)
+			{
+				if (!done[i] && cost[i] < float.MaxValue && (current < 0 || cost[i] < cost[current])) current = i;
+			}
+			if (current < 0)
+			{
+				return false;
+			}
+			done[current] = true;
+			for (int i = 0; i < nodes.Count; i++)
+			{
+				float through = cost[current] + (nodes[i] - nodes[current]).magnitude;
+				if (!done[i] && through < cost[i] && Visible(nodes[current], nodes[i]))
+				{
+					cost[i] = through;
+					previous[i] = current;
+				}
+			}
+		}
+		for (int i = last; i != 0; i = previous[i])
+		{
+			path.Insert(0, nodes[i]);
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// The segment stays inside: it crosses no edge and its middle is inside or on an edge (which
+	/// catches a segment that leaves through a concave corner).
+	/// </summary>
+	private bool Visible(Vector2 a, Vector2 b)
+	{
+		for (int i = 0, j = points.Count - 1; i < points.Count; j = i++)
+		{
+			if (Apart(a, b, points[j], points[i]) && Apart(points[j], points[i], a, b)) return false;
+		}
+		Vector2 middle = (a + b) / 2f;
+		return PointIsValid(middle) || (GetCloserEdgePoint(middle) - middle).sqrMagnitude < 1e-6f;
+	}
+
+	/// <summary>p and q lie on opposite sides of the line through a and b, neither of them on it.</summary>
+	private static bool Apart(Vector2 a, Vector2 b, Vector2 p, Vector2 q)
+	{
+		Vector2 along = (b - a).normalized;
+		float sideP = along.x * (p.y - a.y) - along.y * (p.x - a.x);
+		float sideQ = along.x * (q.y - a.y) - along.y * (q.x - a.x);
+		return sideP * sideQ < 0f && Mathf.Abs(sideP) > 1e-4f && Mathf.Abs(sideQ) > 1e-4f;
 	}
 }
