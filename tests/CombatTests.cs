@@ -72,6 +72,12 @@ public class CombatTests : CharacterTest
 		GoToLocation away = Add<GoToLocation>(enemy);
 		away.LocationPoint = new Vector2(0f, 5f);
 		Assert.Equal(Status.Failure, Run(enemy, away));
+		PolyNav2D.current.points.InsertRange(3, new[] { new Vector2(2, 2), new Vector2(2, -1), new Vector2(-2, -1), new Vector2(-2, 2) });
+		enemy.transform.position = new Vector3(-5f, 1f, 0f);
+		GoToLocation around = Add<GoToLocation>(enemy);
+		around.LocationPoint = new Vector2(5f, 1f);
+		Assert.Equal(Status.Success, Run(enemy, around, 600));
+		Assert.InRange((enemy.transform.position.XY() - around.LocationPoint.value).magnitude, 0f, 0.1f);
 	}
 
 	[Fact]
