@@ -44,6 +44,7 @@ SceneManager.RegisterScene("Gameplay", () =>
 	hud.Dialogue.NameLabel = Ui("Name", hud.Dialogue.transform, typeof(Text)).GetComponent<Text>();
 	hud.Dialogue.TextLabel = Ui("Text", hud.Dialogue.transform, typeof(Text)).GetComponent<Text>();
 	hud.TitleBar = Ui("TitleBar", hud.transform, typeof(RectTransform)).AddComponent<TitleBar>();
+	hud.TitleBar.Label = Ui("Label", hud.TitleBar.transform, typeof(Text)).GetComponent<Text>();
 	hud.GoArrow = Ui("GoArrow", hud.transform, typeof(Image)).AddComponent<GoArrow>();
 	hud.SkipButton = Ui("SkipButton", hud.transform, typeof(Button));
 	foreach (var go in new[] { hud.NewItemPanel.gameObject, hud.PauseButton.Notification, hud.Dialogue.gameObject, hud.TitleBar.gameObject, hud.GoArrow.gameObject }) go.SetActive(false);

@@ -19,11 +19,14 @@ public class HudTests : ComicTest
 		BTAction leaf = Run(title);
 		Engine.Step(2);
 		Assert.True(hud.TitleBar.gameObject.activeSelf);
+		Assert.Equal("Quest Started", hud.TitleBar.Label.text);
 		Assert.False(hud.GoArrow.gameObject.activeSelf);
 		Assert.Equal(Status.Success, Finish(leaf));
 		Assert.False(hud.TitleBar.gameObject.activeSelf);
 		Assert.True(hud.GoArrow.gameObject.activeSelf);
 		Assert.Equal(180f, hud.GoArrow.transform.eulerAngles.z, 3);
+		hud.PlayTitleBar(TitleBarType.QuestFailed);
+		Assert.Equal("Quest Failed", hud.TitleBar.Label.text);
 
 		UpdateComicMovable hide = Task<UpdateComicMovable>();
 		hide.Movable = new GameObject("Movable").AddComponent<ComicMovable>();

@@ -1,14 +1,16 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace BELTENIX.UI.Hud
 {
 	/// <summary>
-	/// The title banner: shown for Duration seconds, then hidden; Done fires once per Play, on a
-	/// later frame.
+	/// The title banner: its Label shows the title for the type, for Duration seconds, then it is
+	/// hidden; Done fires once per Play, on a later frame.
 	/// </summary>
 	public class TitleBar : MonoBehaviour
 	{
+		public Text Label;
 		public float Duration = 2f;
 
 		private float timer;
@@ -17,6 +19,7 @@ namespace BELTENIX.UI.Hud
 
 		public void Play(TitleBarType type)
 		{
+			Label.text = Language.GetString(type.ToString());
 			timer = Duration;
 			gameObject.SetActive(true);
 		}
