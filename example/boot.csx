@@ -47,7 +47,7 @@ SceneManager.RegisterScene("Gameplay", () =>
 	hud.TitleBar.Label = Ui("Label", hud.TitleBar.transform, typeof(Text)).GetComponent<Text>();
 	hud.GoArrow = Ui("GoArrow", hud.transform, typeof(Image)).AddComponent<GoArrow>();
 	hud.SkipButton = Ui("SkipButton", hud.transform, typeof(Button));
-	foreach (var go in new[] { hud.NewItemPanel.gameObject, hud.PauseButton.Notification, hud.Dialogue.gameObject, hud.TitleBar.gameObject, hud.GoArrow.gameObject }) go.SetActive(false);
+	foreach (var go in new[] { hud.NewItemPanel.gameObject, hud.PauseButton.Notification, hud.Dialogue.gameObject, hud.TitleBar.gameObject, hud.GoArrow.gameObject, hud.SkipButton }) go.SetActive(false);
 
 	var world = new GameObject("World", typeof(QuestController), typeof(Navigator));
 	PoolManager.Pools.Create("Enemies");

@@ -252,6 +252,7 @@ public class ComicTests : ComicTest
 		Assert.True(SceneManager.GetSceneByName("Room").isLoaded);
 		Assert.Equal(1f, panel.alpha);
 		Assert.True(pausable.Paused);
+		Assert.True(Gameplay.Instance.Hud.SkipButton.activeSelf);
 		Input.BeginTouch(0, new Vector2(500, 500));
 		Engine.Step(5);
 		Assert.Equal(Status.Running, playing.status);
@@ -262,6 +263,14 @@ public class ComicTests : ComicTest
 		Assert.True(SceneManager.GetSceneByName("Room").isLoaded);
 		Assert.False(Gameplay.Instance.Hud.SkipButton.activeSelf);
 		Assert.False(pausable.Paused);
+		Assert.Equal("", BeltenixGame.Instance.UIStack.Peek());
+
+		playing.GetComponent<BehaviourTree>().enabled = true;
+		Engine.Step(90);
+		Assert.True(Gameplay.Instance.Hud.SkipButton.activeSelf);
+		Gameplay.Instance.Hud.SkipButton.GetComponent<Button>().onClick.Invoke();
+		Assert.Equal(Status.Success, Finish(playing, 2));
+		Assert.False(Gameplay.Instance.Hud.SkipButton.activeSelf);
 		Assert.Equal("", BeltenixGame.Instance.UIStack.Peek());
 	}
 

@@ -1,11 +1,13 @@
 using System.Collections;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace BELTENIX.UI.Comics
 {
 	/// <summary>
 	/// A comic overlay. Its user data is the door the hero leaves through when the comic exits; the
-	/// door's room may be loaded in the background while the comic plays.
+	/// door's room may be loaded in the background while the comic plays. While it is shown, the
+	/// HUD's skip button is shown too, and a click on it closes the comic.
 	/// </summary>
 	public class Comic : UIOverlay
 	{
@@ -42,6 +44,20 @@ namespace BELTENIX.UI.Comics
 			{
 				SceneManager.UnloadSceneAsync(NextDoorNode.Room.SceneName);
 			}
+		}
+
+		public override void OnShow()
+		{
+			base.OnShow();
+			Gameplay.Instance.Hud.SkipButton.SetActive(true);
+			Gameplay.Instance.Hud.SkipButton.GetComponent<Button>().onClick.AddListener(Close);
+		}
+
+		public override void OnHide()
+		{
+			base.OnHide();
+			Gameplay.Instance.Hud.SkipButton.SetActive(false);
+			Gameplay.Instance.Hud.SkipButton.GetComponent<Button>().onClick.RemoveListener(Close);
 		}
 
 		public void Close()

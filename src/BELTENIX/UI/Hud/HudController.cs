@@ -15,7 +15,7 @@ namespace BELTENIX.UI.Hud
 		public GameObject SkipButton;
 
 		/// <summary>
-		/// Hides the comic skip button for the rest of the comic.
+		/// Hides the comic skip button for the rest of the comic; the next comic shows it again.
 		/// </summary>
 		public void HideSkipButton()
 		{
