@@ -43,6 +43,11 @@ public class QuestTests : WorldTest
 		Press(KeyCode.B);
 		Assert.Null(QuestController.ActiveQuest);
 		Assert.Equal((50, 1), (permanent[Coin], permanent[Disc]));
+
+		QuestController.StartQuest(NewQuest("treeless"));
+		Engine.Step();
+		Press(KeyCode.Q);
+		Assert.Null(QuestController.ActiveQuest);
 	}
 
 	[Fact]

@@ -185,8 +185,10 @@ namespace NodeCanvas.Framework
             OnGraphStarted();
         }
 
+        /// <summary>Rests the nodes and calls OnGraphStoped; a graph that is not running is left as it is.</summary>
         public void StopGraph()
         {
+            if (!isRunning) return;
             isRunning = false;
             root.Reset();
             OnGraphStoped();
