@@ -49,12 +49,18 @@ namespace BELTENIX
 
 		internal void RaiseDone()
 		{
-			OnDone?.Invoke();
+			if (OnDone != null)
+			{
+				OnDone();
+			}
 		}
 
 		internal void RaiseExited()
 		{
-			OnExited?.Invoke();
+			if (OnExited != null)
+			{
+				OnExited();
+			}
 		}
 	}
 }

@@ -13,9 +13,10 @@ namespace BELTENIX.Steering
 		public float MaxSpeed = 3f;
 		public float MaxAcceleration = 30f;
 
+		private readonly SteeringBehaviourHandle[] slots = { new SteeringBehaviourHandle(), new SteeringBehaviourHandle() };
 		private Vector2 velocity;
 
-		public SteeringBehaviourHandle[] Slots { get; } = { new SteeringBehaviourHandle(), new SteeringBehaviourHandle() };
+		public SteeringBehaviourHandle[] Slots { get { return slots; } }
 
 		/// <summary>
 		/// Turns to face the point: the sign of localScale.x is the facing.
