@@ -91,18 +91,19 @@ public class QuestTests : WorldTest
 		FailureReason reason = Add<FailureReason>(quest.gameObject);
 		reason.QuestFailureReasonKey.value = "Fail_Late";
 		QuestEventListener listener = Add<QuestEventListener>(quest.gameObject);
-		listener.Key = "door";
+		listener.QuestEventType = QuestEventType.NpcInteracted;
+		listener.Key = "Guard";
 		reason.Connect(Leaf(listener));
 		quest.GetComponent<BehaviourTree>().root = reason;
 		QuestController.StartQuest(quest);
 		Assert.Equal(Status.Success, Run(isActive));
 		Assert.Equal("Fail_Late", quests.ActiveStatusKey);
 		reason = QuestController.ActiveQuest.GetComponent<FailureReason>();
-		quests.ReportProgress(QuestEventType.ItemCollected, "door");
-		Engine.Step();
+		Trigger<WorldNpc>("Clerk", 2f);
+		Trigger<WorldNpc>("Guard", 4f);
+		Walk(new Vector3(2, 0, 0));
 		Assert.Equal(Status.Running, reason.status);
-		quests.ReportProgress(QuestEventType.Custom, "door");
-		Engine.Step();
+		Walk(new Vector3(4, 0, 0), () => reason.status == Status.Success);
 		Assert.Equal(Status.Success, reason.status);
 
 		FailureReason fails = Add<FailureReason>(new GameObject("Fails"));
@@ -124,10 +125,8 @@ public class QuestTests : WorldTest
 	public void NpcTasksFlagSymbolsAndHearTheHeroCome()
 	{
 		Boot();
-		GameObject go = new GameObject("Npc", typeof(Collider2D));
-		go.GetComponent<Collider2D>().isTrigger = true;
-		go.transform.position = new Vector3(2, 0, 0);
-		WorldNpc npc = Add<WorldNpc>(go);
+		WorldNpc npc = Trigger<WorldNpc>("Npc", 2f);
+		GameObject go = npc.gameObject;
 		npc.EventSymbol = new GameObject("Event");
 		npc.TurnInSymbol = new GameObject("TurnIn");
 		npc.TurnInSymbol.SetActive(false);

@@ -38,6 +38,15 @@ public abstract class WorldTest : GameTest
 		return leaf.status;
 	}
 
+	/// <summary>A trigger at x on the hero's line, with the component on it.</summary>
+	protected static T Trigger<T>(string name, float x) where T : Component
+	{
+		GameObject go = new GameObject(name, typeof(Collider2D));
+		go.GetComponent<Collider2D>().isTrigger = true;
+		go.transform.position = new Vector3(x, 0, 0);
+		return Add<T>(go);
+	}
+
 	protected static Quest NewQuest(string id)
 	{
 		GameObject go = new GameObject("Quest");

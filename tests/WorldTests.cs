@@ -18,22 +18,16 @@ public class WorldTests : WorldTest
 		LevelLogicNode level = Add<LevelLogicNode>(go);
 		IsActiveQuest setup = Add<IsActiveQuest>(go);
 		setup.QuestID.Value = "quest";
-		QuestEventListener logic = Add<QuestEventListener>(go);
-		logic.Key = "done";
 		level.Connect(Leaf(setup));
-		level.Connect(Leaf(logic));
+		level.Connect(Leaf(Add<CheckNull>(go)));
 		Add<BehaviourTree>(go).root = level;
 		Engine.Step();
 		QuestController.StartQuest(NewQuest("quest"));
-		Engine.Step();
-		Gameplay.Instance.Quests.ReportProgress(QuestEventType.Custom, "done");
-		Engine.Step();
+		Engine.Step(2);
 		Assert.Equal(Status.Running, level.status);
 
 		Gameplay.Instance.Navigator.ExitDoor(Gameplay.Instance.Hero, Door("Room", Vector3.zero));
-		Engine.Step(3);
-		Gameplay.Instance.Quests.ReportProgress(QuestEventType.Custom, "done");
-		Engine.Step();
+		Engine.Step(4);
 		Assert.Equal(Status.Success, level.status);
 	}
 

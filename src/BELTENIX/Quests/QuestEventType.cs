@@ -2,7 +2,6 @@ namespace BELTENIX.Quests
 {
     public enum QuestEventType
     {
-        Custom,
         ItemCollected,
         NpcInteracted
     }

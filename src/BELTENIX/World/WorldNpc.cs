@@ -1,11 +1,12 @@
 using System;
+using BELTENIX.Quests;
 using UnityEngine;
 
 namespace BELTENIX.World
 {
 /// <summary>
-/// An NPC the hero talks to by walking into its trigger. The symbols are shown by
-/// QuestController.UpdateOverheadSymbols.
+/// An NPC the hero talks to by walking into its trigger, which is reported to the quests under
+/// the NPC's name. The symbols are shown by QuestController.UpdateOverheadSymbols.
 /// </summary>
 public class WorldNpc : MonoBehaviour
 {
@@ -17,7 +18,12 @@ public class WorldNpc : MonoBehaviour
 	private void OnTriggerEnter2D(Collider2D other)
 	{
 		Hero hero = other.GetComponentInParent<Hero>();
-		if (hero != null && HeroInteracted != null)
+		if (hero == null)
+		{
+			return;
+		}
+		Gameplay.Instance.Quests.ReportProgress(QuestEventType.NpcInteracted, name);
+		if (HeroInteracted != null)
 		{
 			HeroInteracted(hero);
 		}

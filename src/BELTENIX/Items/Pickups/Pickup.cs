@@ -1,6 +1,7 @@
 using DG.Tweening;
 using BELTENIX;
 using BELTENIX.Items.Pickups;
+using BELTENIX.Quests;
 using BELTENIX.World;
 using System.Linq;
 using UnityEngine;
@@ -40,6 +41,11 @@ public class Pickup : MonoBehaviour
         }
 
         Gameplay.Instance.GetInventory(InventoryType).Add(Inventory);
+
+        foreach (Inventory.Entry entry in Inventory.Entries)
+        {
+            Gameplay.Instance.Quests.ReportProgress(QuestEventType.ItemCollected, entry.ItemID.Value);
+        }
 
 		if (!string.IsNullOrEmpty(AudioKey))
 		{
