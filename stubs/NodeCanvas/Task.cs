@@ -23,14 +23,7 @@ namespace NodeCanvas
         /// <summary>The agent object's component of the AgentType, else its Transform.</summary>
         protected Component agent { get; private set; }
 
-        protected string agentInfo
-        {
-            get
-            {
-                if (agent != null) return agent.name;
-                return overrideAgent.isNull && string.IsNullOrEmpty(overrideAgent.dataName) ? "Self" : overrideAgent.ToString();
-            }
-        }
+        protected string agentInfo { get { return agent != null ? agent.name : overrideAgent.isNull ? "Self" : overrideAgent.ToString(); } }
 
         protected virtual string info { get { return GetType().Name; } }
 
