@@ -112,6 +112,18 @@ public class ItemTests : WorldTest
 		Assert.True(shown.activeSelf);
 		Assert.Equal(0f, sprite.ShadowHeight);
 		Assert.InRange(go.transform.position.x, 0.45f, 1.05f);
+
+		// Paused before its first frame, then between its timer running out and its landing.
+		Bouncer late = Add<Bouncer>(new GameObject("Late", typeof(Rigidbody2D)));
+		late.EnableAfterBounce = new GameObject("Shown late");
+		late.MinSpreadDistance = late.MaxSpreadDistance = late.SpreadSpeed;
+		PauseStack.Instance.Pause(PauseFlags.World);
+		PauseStack.Instance.Resume();
+		Engine.Step(1, 1.5f);
+		PauseStack.Instance.Pause(PauseFlags.World);
+		PauseStack.Instance.Resume();
+		Engine.Step(1);
+		Assert.True(late.EnableAfterBounce.activeSelf && late.transform.position != Vector3.zero);
 	}
 
 	[Fact]

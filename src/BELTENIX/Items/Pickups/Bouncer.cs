@@ -27,6 +27,7 @@ public class Bouncer : MonoBehaviour, IPausable
 	private float spreadTimer;
 	private Rigidbody2D rigidbody2D;
 	private Vector2 pausedRigidBodyVelocity;
+	private bool pausedEnabled;
 
 	private float oldJumpNum;
 
@@ -129,15 +130,16 @@ public class Bouncer : MonoBehaviour, IPausable
 		// The velocity is stored and zeroed so the pickup does not drift while paused.
 		pausedRigidBodyVelocity = rigidbody2D.velocity;
 		rigidbody2D.velocity = Vector2.zero;
+		pausedEnabled = enabled;
 		enabled = false;
 	}
 
 	public void OnResume()
 	{
 		rigidbody2D.velocity = pausedRigidBodyVelocity;
-		// Re-enables only if the spread has not finished, so the landing branch does not run
+		// Re-enables only if it was enabled when paused, so the landing branch does not run
 		// twice.
-		enabled = spreadTimer > 0f;
+		enabled = pausedEnabled;
 	}
 }
 }
