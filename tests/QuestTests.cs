@@ -58,6 +58,9 @@ public class QuestTests : WorldTest
 		contains.ItemOrQuestID = Coin.ItemID;
 		SaveSystem.Instance.SaveProfiles[0].HeroProfile.Inventory[Coin] = 1;
 		Assert.False(contains.IsRequirementMet());
+		SaveSystem.Instance.SaveProfiles[0] = null;
+		Assert.True(contains.IsRequirementMet());
+		SaveSystem.Instance.Create(0, false);
 
 		Boot();
 		QuestCondition current = new QuestCondition { Requirement = QuestCondition.ConditionType.CurrentQuestIs };

@@ -63,15 +63,18 @@ namespace BELTENIX.Quests
 
                     int itemCount = 0;
 
-                    // Outside gameplay, counts come from the hero inventory in save slot 1.
+                    // Outside gameplay, counts come from the hero inventory in save slot 1; an empty
+                    // slot counts none.
                     if (Gameplay.Instance == null)
                     {
                         if (SaveSystem.Instance.SaveProfiles[0] == null)
                         {
                             Debug.LogError("Need a valid savefile in slot 1.");
                         }
-
-                        itemCount = SaveSystem.Instance.SaveProfiles[0].HeroProfile.Inventory[ItemOrQuestID];
+                        else
+                        {
+                            itemCount = SaveSystem.Instance.SaveProfiles[0].HeroProfile.Inventory[ItemOrQuestID];
+                        }
                     }
                     else
                     {
