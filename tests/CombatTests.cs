@@ -282,6 +282,7 @@ public class CombatTests : CharacterTest
 		Vector3 stopped = first.transform.position;
 		Engine.Step(30);
 		Assert.True(Vector3.Distance(stopped, first.transform.position) < 0.2f);
+		Assert.Equal(Status.Failure, Run(hero, Add<SetBehaviourTreeEnabled>(hero)));
 	}
 
 	[Fact]

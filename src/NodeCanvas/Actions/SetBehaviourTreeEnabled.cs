@@ -8,7 +8,7 @@ namespace NodeCanvas.Actions
 {
     [Name("Set Behaviour Tree Enabled")]
     [Category("BELTENIX - AI")]
-    [AgentType(typeof(Entity))]
+    [AgentType(typeof(Enemy))]
     public class SetBehaviourTreeEnabled : ActionTask
     {
 
@@ -22,8 +22,7 @@ namespace NodeCanvas.Actions
             }
         }
         /// <summary>
-        /// The agent is cast to Enemy, although the declared agent type is Entity. The flag is
-        /// written and the action succeeds at once.
+        /// The flag is written on the enemy and the action succeeds at once.
         /// </summary>
         protected override void OnExecute()
         {
