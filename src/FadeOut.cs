@@ -34,6 +34,10 @@ public class FadeOut : MonoBehaviour, IPausable
 	private void OnDestroy()
 	{
 		PauseStack.Instance.RemovePausable(this);
+		if (fadeOut != null)
+		{
+			fadeOut.Kill();
+		}
 	}
 
 	public void OnPause()

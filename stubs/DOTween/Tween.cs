@@ -72,6 +72,12 @@ namespace DG.Tweening
 			return this;
 		}
 
+		/// <summary>Stops the tween where it is; its OnComplete never runs.</summary>
+		public void Kill()
+		{
+			completed = true;
+		}
+
 		/// <summary>Shows the tween at a time from its start: the first time it starts, at its end it completes.</summary>
 		internal void Goto(float time)
 		{
