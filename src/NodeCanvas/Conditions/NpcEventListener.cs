@@ -27,6 +27,11 @@ namespace NodeCanvas.Conditions
             return base.OnInit();
         }
 
+        protected void OnDestroy()
+        {
+            Npc.HeroInteracted -= Npc_HeroInteracted;
+        }
+
         /// <summary>
         /// Success comes only through the HeroInteracted handler; OnCheck always returns false, so
         /// the condition holds just when this NPC reports a hero interaction.
