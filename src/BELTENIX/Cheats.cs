@@ -197,9 +197,10 @@ namespace BELTENIX
 		private IEnumerator DoRestartLevel()
 		{
 			// The game mode is captured before the reload and set again after it, then the camera
-			// is set up for it.
+			// is set up for it. The new hero has its normal speed, so turbo is off.
 			GameMode mode = Gameplay.Instance.GameMode;
 			yield return SceneManager.LoadSceneAsync(SceneManager.GetActiveScene().name);
+			heroSpeedCheat = false;
 			Gameplay.Instance.GameMode = mode;
 			Gameplay.Instance.CameraController.SetupCamera();
 		}
