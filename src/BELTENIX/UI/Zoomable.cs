@@ -21,6 +21,8 @@ namespace BELTENIX.UI
 		HashSet<int> activeTouches = new HashSet<int>();
 		private ScrollRect scrollRect;
 		private RectTransform scrollRectTransform;
+		private bool scrollHorizontal;
+		private bool scrollVertical;
 		List<Touch> touches = new List<Touch>(2);
 
 		void Awake()
@@ -28,6 +30,8 @@ namespace BELTENIX.UI
 			rectTransform = GetComponent<RectTransform>();
 			scrollRect = GetComponentInParent<ScrollRect>();
 			scrollRectTransform = scrollRect.GetComponent<RectTransform>();
+			scrollHorizontal = scrollRect.horizontal;
+			scrollVertical = scrollRect.vertical;
 			baseScale = rectTransform.localScale;
 			SetZoom(CurrentZoom);
 		}
@@ -67,8 +71,9 @@ namespace BELTENIX.UI
 			}
 
 			// Scrolling is off while two tracked fingers are down, so a pinch does not also drag
-			// the content.
-			scrollRect.horizontal = scrollRect.vertical = touches.Count < 2;
+			// the content; otherwise the axes the scroll rect was set up with scroll.
+			scrollRect.horizontal = scrollHorizontal && touches.Count < 2;
+			scrollRect.vertical = scrollVertical && touches.Count < 2;
 			if (touches.Count >= 2)
 			{
 				Touch touch0 = touches[0];
