@@ -33,6 +33,7 @@ namespace NodeCanvas.BehaviourTrees
 		protected override void OnExecute()
 		{
 			charge = 0.0f;
+			wasCharging = false;
 		}
 
 		protected override void OnUpdate()
