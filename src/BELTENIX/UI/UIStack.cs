@@ -137,11 +137,12 @@ namespace BELTENIX.UI
 
 		public void Update()
 		{
-			// An unloaded overlay is destroyed only once it is inactive in the hierarchy. An
-			// active one waits for a later Update.
+			// An unloaded overlay is destroyed, and its scene unloaded, only once it is inactive in
+			// the hierarchy. An active one waits for a later Update.
 			if (unloaded && overlay != null && !overlay.gameObject.activeInHierarchy)
 			{
 				UnityEngine.Object.Destroy(overlay.gameObject);
+				UnityEngine.SceneManagement.SceneManager.UnloadSceneAsync(sceneName);
 				overlay = null;
 			}
 		}
