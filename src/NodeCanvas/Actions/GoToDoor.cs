@@ -37,6 +37,12 @@ namespace NodeCanvas.Actions
 
             EndAction(true);
         }
+
+        protected override void OnStop()
+        {
+            if (Gameplay.Instance != null)
+                Gameplay.Instance.Navigator.DoorExitFinished -= OnDoorExitFinished;
+        }
     }
 }
 #endif
