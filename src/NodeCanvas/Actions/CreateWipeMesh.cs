@@ -36,7 +36,7 @@ namespace NodeCanvas.Actions
 
 		protected override void OnExecute()
 		{
-			WipeMesh wipeMesh = Instantiate(WipeMeshPrefab, Vector3.zero, Quaternion.identity) as WipeMesh;
+			WipeMesh wipeMesh = Instantiate(WipeMeshPrefab, Vector3.zero, Quaternion.identity);
 
 			// Set the initial scale up (usually a scale of 2 is enough to cover screen bounds)
 			wipeMesh.WipeScale = InitialScale;

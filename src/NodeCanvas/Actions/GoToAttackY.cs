@@ -61,7 +61,7 @@ namespace NodeCanvas.Actions
                 CharacterAgent.Steering.LookAt(heroPosition.XY());
 
                 // Inclusive: exactly Radius apart in y counts as arrived.
-                if (Mathf.Abs(yDiff) <= (float)Radius)
+                if (Mathf.Abs(yDiff) <= Radius)
                 {
                     EndAction(true);
                 }

@@ -36,7 +36,7 @@ namespace NodeCanvas.Actions
         {
             // With no Target set, the point is built around the agent itself. The z coordinate is
             // dropped.
-            Vector2 origin = (Vector2)(Target.isNull ? agent.transform.position : Target.value.transform.position);
+            Vector2 origin = Target.isNull ? agent.transform.position : Target.value.transform.position;
             // Integer Random.Range excludes its upper bound, so this gives 0 or 1: left or right
             // with equal odds.
             float left = Random.Range(0, 2) == 0 ? -1f : 1f;

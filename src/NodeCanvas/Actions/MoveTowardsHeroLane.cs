@@ -21,11 +21,11 @@ namespace NodeCanvas.Actions
             bool moved = false;
             // Offset is a dead zone. With Offset 1 and the hero in lane 3, lanes 2 to 4 stay put
             // and the task fails; lane 1 moves up and lane 5 moves down.
-            if (navigator.Lane + (int)Offset < heroNav.Lane)
+            if (navigator.Lane + Offset < heroNav.Lane)
             {
                 moved = navigator.TryMove(DirectionType.Up);
             }
-            else if (navigator.Lane - (int)Offset > heroNav.Lane)
+            else if (navigator.Lane - Offset > heroNav.Lane)
             {
                 moved = navigator.TryMove(DirectionType.Down);
             }

@@ -104,7 +104,7 @@ namespace NodeCanvas.Actions
 		{
 			
             Audio.PostEvent("Comic05_HeroTonic_07_TouchStart");
-            var image = UnityEngine.Object.Instantiate(Resources.Load<UnityEngine.UI.Image>( "Prefabs/Comics/Pusher" ),touchInfo.PositionUnits, Quaternion.identity) as UnityEngine.UI.Image;
+            var image = UnityEngine.Object.Instantiate(Resources.Load<UnityEngine.UI.Image>( "Prefabs/Comics/Pusher" ),touchInfo.PositionUnits, Quaternion.identity);
             // World position is kept when reparenting, which can change the scale, so scale is
             // reset afterwards.
             image.transform.SetParent(ContentParent.value.transform, true);

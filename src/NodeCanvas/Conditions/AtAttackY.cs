@@ -36,9 +36,9 @@ namespace NodeCanvas.Conditions
                 (scale >= 0 && dir.x >= 0);
 
             // MinX is a strict bound: MinX 2 passes at a distance of 1.9 but fails at 2.
-            return Mathf.Abs(dir.y) <= (float)Radius &&
+            return Mathf.Abs(dir.y) <= Radius &&
                 (!RequireFacing || facingTarget) &&
-                ((float)MinX == 0 || (float)MinX > Mathf.Abs(agent.transform.position.x - targetPos.x));
+                (MinX == 0 || MinX > Mathf.Abs(agent.transform.position.x - targetPos.x));
         }
     }
 

@@ -36,7 +36,7 @@ namespace NodeCanvas.Conditions
                         break;
                 }
                 // Shown as a truncated percent: a Value of 0.555 displays as 55%.
-                s += ((int)((float)Value * 100)).ToString();
+                s += ((int)(Value * 100)).ToString();
                 s += "%";
                 return s;
             }
@@ -52,11 +52,11 @@ namespace NodeCanvas.Conditions
                 // The same less-than fallback as the info label.
                 default:
                 case ComparisonMode.IsLessThan:
-                    return health < (float)Value;
+                    return health < Value;
                 case ComparisonMode.IsEqual:
-                    return health == (float)Value;
+                    return health == Value;
                 case ComparisonMode.IsGreaterThan:
-                    return health > (float)Value;
+                    return health > Value;
             }
         }
     }
