@@ -45,8 +45,7 @@ namespace NodeCanvas.Actions
             float range = MinRadius.value == MaxRadius.value ? MinRadius.value : Random.Range(MinRadius, MaxRadius);
             float vert = VerticalDistance.value == 0 ? 0 : Random.Range(-VerticalDistance, VerticalDistance);
             // E.g. origin (3, 1), left side, range 2 and vert 0.5 give (1, 1.5).
-            var v = origin + new Vector2(left * range, vert);
-            SaveAs.value = v;
+            SaveAs.value = origin + new Vector2(left * range, vert);
             EndAction(true);
         }
     }

@@ -21,9 +21,7 @@ namespace NodeCanvas.Actions
         protected override void OnExecute()
         {
             // Instantiate the game object at the saved clone position, using the cloned rotation
-            GameObject instantiated;
-
-            instantiated = (GameObject)GameObject.Instantiate(agent.gameObject, ClonePosition.value.transform.position, ClonePosition.value.transform.rotation);
+            GameObject instantiated = GameObject.Instantiate(agent.gameObject, ClonePosition.value.transform.position, ClonePosition.value.transform.rotation);
 
             if (this.Parent.value != null)
             {

@@ -40,9 +40,7 @@ namespace NodeCanvas.Actions
 		protected override void OnExecute()
 		{
 			// Instantiate the game object at the saved clone position, using the cloned rotation
-			GameObject instantiated;
-
-			instantiated = this.spawnPool.Spawn (this.agent.gameObject.transform, this.ClonePosition.value.transform.position, this.ClonePosition.value.transform.rotation).gameObject;
+			GameObject instantiated = this.spawnPool.Spawn (this.agent.gameObject.transform, this.ClonePosition.value.transform.position, this.ClonePosition.value.transform.rotation).gameObject;
 
             if (this.Parent.value != null)
             {

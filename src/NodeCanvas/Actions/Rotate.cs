@@ -196,8 +196,7 @@ namespace NodeCanvas.Actions
 				// DOLocalMove works in the parent's space, so the target's world position is
 				// converted into it; without a parent, local equals world. The position is read
 				// once, so a Target that moves during the slide is not followed.
-				Vector3 targetInParent = Node.parent.InverseTransformPoint(Target.position);
-				targetLocalPosition = targetInParent;
+				targetLocalPosition = Node.parent.InverseTransformPoint(Target.position);
 			}
 			else
 			{
