@@ -40,7 +40,7 @@ public class BlinkOut : MonoBehaviour, IPausable
 			foreach (var sprite in GetComponentsInChildren<SpriteRenderer>())
 			{
 				// Visible in the second half of each 0.15 s period.
-				sprite.enabled = timer % BLINK_PERIOD_FAST > 0.075f;
+				sprite.enabled = timer % BLINK_PERIOD_FAST > BLINK_PERIOD_FAST / 2f;
 			}
 		}
 		else if (timer >= SafeDuration)

@@ -58,7 +58,7 @@ namespace NodeCanvas.Actions
 
 			this.stopwatch.Stop ();
 
-			if (this.stopwatch.ElapsedMilliseconds > 1000)
+			if (this.stopwatch.ElapsedMilliseconds > FreeWheelAdCallback.SHOW_DURATION_THRESHOLD_IN_MILLISECONDS)
 			{
 				++Gameplay.Instance.Hero.HeroProfile.Statistics [Statistic.AdViewCount];
 

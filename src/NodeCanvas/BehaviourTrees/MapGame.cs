@@ -24,7 +24,7 @@ namespace NodeCanvas.BehaviourTrees
 		public BBFloat PositionTolerance = 10.0f;
 
 		public BBFloat TargetZoomableZoom = 1.0f;
-		public BBFloat ZoomTolerance = 2.5e-2f;
+		public BBFloat ZoomTolerance = 0.025f;
 
 		private RectTransform scrollRectContent;
 		private Zoomable zoomable;
