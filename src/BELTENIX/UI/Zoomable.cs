@@ -85,12 +85,12 @@ namespace BELTENIX.UI
 					// position.
 					Vector2 touch0PrevPos = touch0.position - touch0.deltaPosition * (Time.deltaTime / touch0.deltaTime);
 					Vector2 touch1PrevPos = touch1.position - touch1.deltaPosition * (Time.deltaTime / touch1.deltaTime);
-					float prevTouchAvg = (touch0PrevPos - touch1PrevPos).magnitude;
-					float touchAvg = (touch0.position - touch1.position).magnitude;
+					float prevTouchDistance = (touch0PrevPos - touch1PrevPos).magnitude;
+					float touchDistance = (touch0.position - touch1.position).magnitude;
 
 					// Zoom scales by the change in finger spacing, e.g. 200 to 250 px at zoom 1
 					// gives 1.25.
-					SetZoom(CurrentZoom * touchAvg / prevTouchAvg);
+					SetZoom(CurrentZoom * touchDistance / prevTouchDistance);
 				}
 			}
 		}

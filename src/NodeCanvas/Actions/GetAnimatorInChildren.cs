@@ -19,11 +19,11 @@ namespace NodeCanvas.Actions
 
         protected override void OnExecute()
         {
-            var instantiated = agent.GetComponentInChildren<Animator>();
+            var animator = agent.GetComponentInChildren<Animator>();
 
-            SaveAs.value = instantiated;
+            SaveAs.value = animator;
 
-            if (instantiated != null)
+            if (animator != null)
             {
                 EndAction(true);
             }

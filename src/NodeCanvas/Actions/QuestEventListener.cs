@@ -25,15 +25,15 @@ namespace NodeCanvas.Actions
         {
             // Subscribes on execute and unsubscribes in OnStop, so the handler does not outlive
             // the action.
-            Gameplay.Instance.Quests.OnProgress += Agent_OnProgress;
+            Gameplay.Instance.Quests.OnProgress += Quests_OnProgress;
         }
 
         protected override void OnStop()
         {
-            Gameplay.Instance.Quests.OnProgress -= Agent_OnProgress;
+            Gameplay.Instance.Quests.OnProgress -= Quests_OnProgress;
         }
 
-        private void Agent_OnProgress(object sender, QuestProgressEventArgs eventArgs)
+        private void Quests_OnProgress(object sender, QuestProgressEventArgs eventArgs)
         {
             // Type and key must both match exactly. A null event argument is ignored.
             if (eventArgs != null && eventArgs.QuestType == this.QuestEventType && eventArgs.Key == this.Key)

@@ -61,8 +61,8 @@ public class Pickup : MonoBehaviour
 
         if (HeroEffect != null)
         {
-            ParticleSystem shockBurstGO = Instantiate(HeroEffect);
-            shockBurstGO.transform.SetParent(pickerUpper, false);
+            ParticleSystem heroEffect = Instantiate(HeroEffect);
+            heroEffect.transform.SetParent(pickerUpper, false);
         }
 
 		var position = transform.position;
